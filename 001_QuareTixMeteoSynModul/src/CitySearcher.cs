@@ -1,0 +1,91 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Text;
+using Newtonsoft.Json;
+using QuareTix.MeteoSynModul.Properties;
+
+namespace QuareTix.MeteoSynModul
+{
+    /// <summary>
+    /// Looks up places through the GeoNames search service, up to 10 results per query.
+    /// </summary>
+    public class CitySearcher 
+    {
+        /// <summary>
+        /// Returns null on any failure, including a timeout after 5 s; callers must tell this apart
+        /// from an empty list.
+        /// </summary>
+        public IList<ILocation> SearchLocationFor(string country, string plz)
+        {
+            var client = new ProxyfiedWebClient();
+            client.TimeOut = 5000;
+            client.Encoding = Encoding.UTF8;
+            try
+            {
+              
+                var result = client.DownloadString(GetCountryCodeSearchUri(country, plz));
+                CitySearchResult loc = JsonConvert.DeserializeObject<CitySearchResult>(result);
+                IList<ILocation> locations = GetLocationsFromResult(loc);
+                return locations;
+            }
+            catch (Exception )
+            {
+                return null;
+            }
+        }
+
+        private IList<ILocation> GetLocationsFromResult(CitySearchResult loc)
+        {
+            IList<ILocation> locations = new List<ILocation>();
+            foreach (var geo in loc.geonames)
+            {
+                locations.Add(new CitySearchToLocationAdapter(geo));
+            }
+            return locations;
+        }
+
+        public Uri GetCountryCodeSearchUri(string country, string city)
+        {
+            string uriFormat = "http://ws.geonames.net/searchJSON?country={0}&name={1}&maxRows=10&style=SHORT&username=YOUR_GEONAMES_USERNAME";
+            // Arguments are put into the query unescaped, so spaces or & in a name change the
+            // query.
+            var uri = new Uri(string.Format(uriFormat, country, city));
+            return uri;
+        }
+
+
+        public delegate void CityCodeSearchResultHandler(Location loc);
+
+        /// <summary>
+        /// The handler always gets exactly one call: the first match, or null on an error or when
+        /// there are no hits.
+        /// </summary>
+        public void SearchLocationFor(string country, string city, CityCodeSearchResultHandler resultHandler)
+        {
+            var client = new ProxyfiedWebClient();
+            try
+            {
+                var result = client.DownloadString(GetCountryCodeSearchUri(country, city));
+                CitySearchResult loc = JsonConvert.DeserializeObject<CitySearchResult>(result);
+                resultHandler.Invoke(loc.location);
+            }
+            catch (Exception)
+            {
+                DomainEvents.Raise(new Notice(){Message = Resources.RS_WebserviceNotAvailable});
+                resultHandler.Invoke(null);
+            }
+        }
+
+        private void CitySearchCompleted(object sender, DownloadStringCompletedEventArgs e)
+        {
+            CitySearchResult loc = JsonConvert.DeserializeObject<CitySearchResult>(e.Result);
+            if (loc.geonames.Length > 0)
+            {
+                Location result = loc.location;
+                MessageBus<CitySearchResult>.Instance.SendMessage(this, loc);
+            }
+        }
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using QuareTix.MeteonormProKernel.Helpers;
+using QuareTix.StringFormater;
+using Rhino.Commons;
+
+namespace QuareTix.MeteoSynModul
+{
+    /// <summary>
+    /// Explicit values so stored or compared levels keep their order.
+    /// </summary>
+    public enum MarkerType
+    {
+        Low = 0,
+        Medium = 1,
+        High = 2,
+    }
+}

@@ -1,0 +1,15 @@
+using QuareTix.MeteonormProKernel.Helpers;
+using QuareTix.StringFormater;
+
+namespace QuareTix.MeteoSynModul
+{
+    /// <summary>
+    /// Minimal named point with latitude and longitude.
+    /// </summary>
+    public interface _ICity
+    {
+        string Name { get; set; }
+        double Lat { get;set; }
+        double Lon { get; set; }
+    }
+}

@@ -1,0 +1,727 @@
+using System;
+using System.Data.OleDb;
+using System.IO;
+using Microsoft.VisualBasic;
+using Microsoft.VisualBasic.CompilerServices;
+
+namespace telrolin
+{
+    [StandardModule()]
+    public sealed class quavato_module1
+    {
+        /// <summary>
+        /// Source period bounds filled by read_wmonr and copied into the trailer column when the
+        /// station type is 3.
+        /// </summary>
+        private static short beginnPT;
+
+        private static short beginnPG;
+
+        private static short endPT;
+
+        private static short endPG;
+        /// <summary>
+        /// Returns irradiance, air temperature, wind speed and relative humidity for each hour of
+        /// the year, in rows 0 to 3. Column 8761 row 0 is 0 on success, 12 when the station
+        /// database file is missing, or a code taken from a calculation failure; unfilled slots
+        /// stay -999.
+        /// </summary>
+        public static quavato_class1.f8762_4s get_meteo_h(string ID, string name, float lat, float lon, float alt, float tzone, short lage, short beginnP, short endP, quavato_class1.impdata Impdata, string datapath)
+        {
+            quavato_class1.f8762_4s result = default(quavato_class1.f8762_4s);
+            quavato_class1.f8762_4s f8762_4s = default(quavato_class1.f8762_4s);
+            try
+            {
+                f8762_4s.Initialize();
+                long row = 0L;
+                checked
+                {
+                    do
+                    {
+                        long col = 0L;
+                        do
+                        {
+                            // Prefill with -999 so any slot the calculation never reaches reads as
+                            // missing, not zero.
+                            f8762_4s.fd[(int)row, (int)col] = -999f;
+                            col += 1L;
+                        }
+                        while (col <= 8761L);
+                        row += 1L;
+                    }
+                    while (row <= 3L);
+                    // Output is written to the same directory the data is read from.
+                    globaldefinitions.datadir = datapath;
+                    globaldefinitions.outputdir = globaldefinitions.datadir;
+                    if (!File.Exists(globaldefinitions.datadir + "dat2005pwv.mdb"))
+                    {
+                        // Code 12 means the data file is missing; every other slot stays -999.
+                        f8762_4s.fd[0, 8761] = 12f;
+                        result = f8762_4s;
+                    }
+                    else
+                    {
+                        globaldefinitions.yearx = 2005;
+                        // Throws on a non-numeric ID; the outer catch then returns the buffer with
+                        // only the -999 prefill.
+                        globaldefinitions.SIndex = Conversions.ToLong(ID);
+                        globaldefinitions.SName = name;
+                        globaldefinitions.latitude = lat;
+                        globaldefinitions.longitude = lon;
+                        globaldefinitions.altitude = alt;
+                        // A time zone below -12 asks for one derived from the coordinates instead.
+                        if (tzone >= (float)-12)
+                        {
+                            globaldefinitions.IZzoneProv = tzone;
+                        }
+                        else
+                        {
+                            InterPolation.calc_timezone();
+                            globaldefinitions.IZzoneProv = globaldefinitions.IZZone;
+                        }
+                        globaldefinitions.lokalProv = lage;
+                        // IDs above 100 are database stations; read_wmonr then overwrites name,
+                        // coordinates and time zone with the stored values.
+                        if (globaldefinitions.SIndex > 100L)
+                        {
+                            globaldefinitions.STyp = 3;
+                            read_wmonr();
+                        }
+                        else if (Impdata.fd[0, 6] > -99f | Impdata.fd[1, 6] > -99f | Impdata.fd[2, 6] > -99f | Impdata.fd[3, 6] > -99f)
+                        {
+                            globaldefinitions.STyp = 6;
+                            globaldefinitions.imp_gh = true;
+                            short month = 0;
+                            do
+                            {
+                                // Irradiance is used only if all twelve months are positive; one
+                                // zero or negative month discards the whole row.
+                                if (Impdata.fd[0, (int)month] <= 0f)
+                                {
+                                    globaldefinitions.imp_gh = false;
+                                }
+                                month = (short)unchecked(month + 1);
+                            }
+                            while (month <= 11);
+                            if (globaldefinitions.imp_gh)
+                            {
+                                globaldefinitions.ghi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.ghi[(int)month] = Impdata.fd[0, (int)month];
+                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                // Slot 12 holds the annual mean, the plain average of the twelve
+                                // months, e.g. twelve values summing to 1200 give 100.
+                                globaldefinitions.ghi[12] /= 12f;
+                            }
+                            globaldefinitions.imp_ta = true;
+                            // Temperature may legitimately be zero or negative, so it is rejected
+                            // only when January, April and July are all zero, or any of them is
+                            // -999.
+                            if ((Impdata.fd[1, 0] == 0f & Impdata.fd[1, 3] == 0f & Impdata.fd[1, 6] == 0f) | ((Impdata.fd[1, 0] == -999f | Impdata.fd[1, 3] == -999f) | Impdata.fd[1, 6] == -999f))
+                            {
+                                globaldefinitions.imp_ta = false;
+                            }
+                            if (globaldefinitions.imp_ta)
+                            {
+                                globaldefinitions.tti[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.tti[(int)month] = Impdata.fd[1, (int)month];
+                                    globaldefinitions.tti[12] += globaldefinitions.tti[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.tti[12] /= 12f;
+                            }
+                            globaldefinitions.imp_ff = true;
+                            month = 0;
+                            do
+                            {
+                                // Wind speed follows the same all-months-positive rule as
+                                // irradiance.
+                                if (Impdata.fd[2, (int)month] <= 0f)
+                                {
+                                    globaldefinitions.imp_ff = false;
+                                }
+                                month = (short)unchecked(month + 1);
+                            }
+                            while (month <= 11);
+                            if (globaldefinitions.imp_ff)
+                            {
+                                globaldefinitions.ffi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.ffi[(int)month] = Impdata.fd[2, (int)month];
+                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.ffi[12] /= 12f;
+                            }
+                            globaldefinitions.imp_td = true;
+                            // Row 3 is checked with the same January/April/July rule as
+                            // temperature.
+                            if ((Impdata.fd[3, 0] == 0f & Impdata.fd[3, 3] == 0f & Impdata.fd[3, 6] == 0f) | ((Impdata.fd[3, 0] == -999f | Impdata.fd[3, 3] == -999f) | Impdata.fd[3, 6] == -999f))
+                            {
+                                globaldefinitions.imp_td = false;
+                            }
+                            if (globaldefinitions.imp_td)
+                            {
+                                globaldefinitions.tdi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.tdi[(int)month] = Impdata.fd[3, (int)month];
+                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.tdi[12] /= 12f;
+                            }
+                        }
+                        else
+                        {
+                            // Neither a database station nor usable imported means: type 5.
+                            globaldefinitions.STyp = 5;
+                        }
+                        globaldefinitions.SIndexProv = globaldefinitions.SIndex;
+                        globaldefinitions.STypProv = globaldefinitions.STyp;
+                        // Start years up to 1980 select the older reference period (flag 0); later
+                        // ones the newer (flag 1).
+                        if (beginnP <= 1980)
+                        {
+                            globaldefinitions.Period_Adaption = 0;
+                            globaldefinitions.Period_AdaptionR = 0;
+                        }
+                        else
+                        {
+                            globaldefinitions.Period_Adaption = 1;
+                            globaldefinitions.Period_AdaptionR = 1;
+                        }
+                        InterPolation.set_location_params();
+                        // Cleared to 0 just before the calculation so that success is reported as
+                        // 0.
+                        f8762_4s.fd[0, 8761] = 0f;
+                        try
+                        {
+                            Chain_algorithms.Calculate();
+                        }
+                        catch (Exception ex)
+                        {
+                            ProjectData.SetProjectError(ex);
+                            Exception calcError = ex;
+                            // A failing calculation is expected to carry a numeric code as its
+                            // message; a non-numeric message throws here and the outer catch
+                            // returns the partial buffer. After a failure the loop below still
+                            // copies whatever the global arrays hold.
+                            f8762_4s.fd[0, 8761] = Conversions.ToSingle(Conversion.Fix(calcError.Message));
+                            ProjectData.ClearProjectError();
+                        }
+                        // Starts at -1 because it is incremented before each write; 365 days times
+                        // 24 hours ends at 8759.
+                        long index = -1L;
+                        short monthIndex = 0;
+                        do
+                        {
+                            globaldefinitions.dpm = (short)Sonne.DaysPerMonth(monthIndex);
+                            short firstDay = 0;
+                            short lastDay = (short)checked(globaldefinitions.dpm - 1);
+                            globaldefinitions.dofm = firstDay;
+                            while (globaldefinitions.dofm <= lastDay)
+                            {
+                                checked
+                                {
+                                    // Day of year is the day of month plus the month offset taken
+                                    // from tnr for this year's leap flag in sy.
+                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, (int)globaldefinitions.sy[monthIndex + 1]]);
+                                    globaldefinitions.hi = 0;
+                                    do
+                                    {
+                                        index += 1L;
+                                        f8762_4s.fd[0, (int)index] = globaldefinitions.Gh[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        f8762_4s.fd[1, (int)index] = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        f8762_4s.fd[2, (int)index] = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        f8762_4s.fd[3, (int)index] = globaldefinitions.rh[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        globaldefinitions.hi = (short)unchecked(globaldefinitions.hi + 1);
+                                    }
+                                    while (globaldefinitions.hi <= 23);
+                                    globaldefinitions.dofm = (short)unchecked(globaldefinitions.dofm + 1);
+                                }
+                            }
+                            monthIndex = (short)unchecked(monthIndex + 1);
+                        }
+                        while (monthIndex <= 11);
+                        // Trailer column 8760 holds the source periods: rows 0 and 1 give
+                        // temperature begin and end, rows 2 and 3 irradiance begin and end.
+                        if (globaldefinitions.STyp == 3)
+                        {
+                            f8762_4s.fd[0, 8760] = beginnPT;
+                            f8762_4s.fd[1, 8760] = endPT;
+                            f8762_4s.fd[2, 8760] = beginnPG;
+                            f8762_4s.fd[3, 8760] = endPG;
+                        }
+                        else if (globaldefinitions.STyp == 5)
+                        {
+                            // Type 5 reports fixed reference periods that match the adaption flag
+                            // chosen above.
+                            if (globaldefinitions.Period_Adaption == 0)
+                            {
+                                f8762_4s.fd[0, 8760] = 1961f;
+                                f8762_4s.fd[1, 8760] = 1990f;
+                                f8762_4s.fd[2, 8760] = 1961f;
+                                f8762_4s.fd[3, 8760] = 1990f;
+                            }
+                            else
+                            {
+                                f8762_4s.fd[0, 8760] = 1996f;
+                                f8762_4s.fd[1, 8760] = 2005f;
+                                f8762_4s.fd[2, 8760] = 1980f;
+                                f8762_4s.fd[3, 8760] = 2000f;
+                            }
+                        }
+                        else
+                        {
+                            // Imported means report the period the caller supplied for both
+                            // parameters.
+                            f8762_4s.fd[0, 8760] = (float)beginnP;
+                            f8762_4s.fd[1, 8760] = (float)endP;
+                            f8762_4s.fd[2, 8760] = (float)beginnP;
+                            f8762_4s.fd[3, 8760] = (float)endP;
+                        }
+                        // Annual means of the imported irradiance, temperature and wind rows;
+                        // without usable imports these are whatever the globals still held.
+                        f8762_4s.fd[1, 8761] = globaldefinitions.ghi[12];
+                        f8762_4s.fd[2, 8761] = globaldefinitions.tti[12];
+                        f8762_4s.fd[3, 8761] = globaldefinitions.ffi[12];
+                        result = f8762_4s;
+                    }
+                }
+            }
+            catch (Exception ex3)
+            {
+                ProjectData.SetProjectError(ex3);
+                result = f8762_4s;
+                ProjectData.ClearProjectError();
+            }
+            return result;
+        }
+        /// <summary>
+        /// Minute counterpart of get_meteo_h with the same inputs, status codes and trailer layout,
+        /// shifted to columns 525600 and 525601.
+        /// </summary>
+        public static quavato_class1.f525602_4s get_meteo_min(string ID, string name, float lat, float lon, float alt, float tzone, short lage, short beginnP, short endP, quavato_class1.impdata Impdata, string datapath)
+        {
+            quavato_class1.f525602_4s result = default(quavato_class1.f525602_4s);
+            quavato_class1.f525602_4s f525602_4s = default(quavato_class1.f525602_4s);
+            try
+            {
+                f525602_4s.Initialize();
+                long row = 0L;
+                checked
+                {
+                    do
+                    {
+                        long col = 0L;
+                        do
+                        {
+                            f525602_4s.fd[(int)row, (int)col] = -999f;
+                            col += 1L;
+                        }
+                        while (col <= 525601L);
+                        row += 1L;
+                    }
+                    while (row <= 3L);
+                    globaldefinitions.datadir = datapath;
+                    globaldefinitions.outputdir = globaldefinitions.datadir;
+                    if (!File.Exists(globaldefinitions.datadir + "dat2005pwv.mdb"))
+                    {
+                        f525602_4s.fd[0, 525601] = 12f;
+                        result = f525602_4s;
+                    }
+                    else
+                    {
+                        globaldefinitions.yearx = 2005;
+                        globaldefinitions.SIndex = Conversions.ToLong(ID);
+                        globaldefinitions.SName = name;
+                        globaldefinitions.latitude = lat;
+                        globaldefinitions.longitude = lon;
+                        globaldefinitions.altitude = alt;
+                        if (tzone >= (float)-12)
+                        {
+                            globaldefinitions.IZzoneProv = tzone;
+                        }
+                        else
+                        {
+                            InterPolation.calc_timezone();
+                            globaldefinitions.IZzoneProv = globaldefinitions.IZZone;
+                        }
+                        globaldefinitions.lokalProv = lage;
+                        if (globaldefinitions.SIndex > 100L)
+                        {
+                            globaldefinitions.STyp = 3;
+                            read_wmonr();
+                        }
+                        else if (Impdata.fd[0, 6] > -99f | Impdata.fd[1, 6] > -99f | Impdata.fd[2, 6] > -99f | Impdata.fd[3, 6] > -99f)
+                        {
+                            globaldefinitions.STyp = 6;
+                            globaldefinitions.imp_gh = true;
+                            short month = 0;
+                            do
+                            {
+                                if (Impdata.fd[0, (int)month] <= 0f)
+                                {
+                                    globaldefinitions.imp_gh = false;
+                                }
+                                month = (short)unchecked(month + 1);
+                            }
+                            while (month <= 11);
+                            if (globaldefinitions.imp_gh)
+                            {
+                                globaldefinitions.ghi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.ghi[(int)month] = Impdata.fd[0, (int)month];
+                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.ghi[12] /= 12f;
+                            }
+                            globaldefinitions.imp_ta = true;
+                            if ((Impdata.fd[1, 0] == 0f & Impdata.fd[1, 3] == 0f & Impdata.fd[1, 6] == 0f) | (Impdata.fd[1, 0] == -999f | Impdata.fd[1, 3] == -999f | Impdata.fd[1, 6] == -999f))
+                            {
+                                globaldefinitions.imp_ta = false;
+                            }
+                            if (globaldefinitions.imp_ta)
+                            {
+                                globaldefinitions.tti[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.tti[(int)month] = Impdata.fd[1, (int)month];
+                                    globaldefinitions.tti[12] += globaldefinitions.tti[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.tti[12] /= 12f;
+                            }
+                            globaldefinitions.imp_ff = true;
+                            month = 0;
+                            do
+                            {
+                                if (Impdata.fd[2, (int)month] <= 0f)
+                                {
+                                    globaldefinitions.imp_ff = false;
+                                }
+                                month = (short)unchecked(month + 1);
+                            }
+                            while (month <= 11);
+                            if (globaldefinitions.imp_ff)
+                            {
+                                globaldefinitions.ffi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.ffi[(int)month] = Impdata.fd[2, (int)month];
+                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.ffi[12] /= 12f;
+                            }
+                            globaldefinitions.imp_td = true;
+                            if ((Impdata.fd[3, 0] == 0f & Impdata.fd[3, 3] == 0f & Impdata.fd[3, 6] == 0f) | ((Impdata.fd[3, 0] == -999f | Impdata.fd[3, 3] == -999f) | Impdata.fd[3, 6] == -999f))
+                            {
+                                globaldefinitions.imp_td = false;
+                            }
+                            if (globaldefinitions.imp_td)
+                            {
+                                globaldefinitions.tdi[12] = 0f;
+                                month = 0;
+                                do
+                                {
+                                    globaldefinitions.tdi[(int)month] = Impdata.fd[3, (int)month];
+                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[(int)month];
+                                    month += 1;
+                                }
+                                while (month <= 11);
+                                globaldefinitions.tdi[12] /= 12f;
+                            }
+                        }
+                        else
+                        {
+                            globaldefinitions.STyp = 5;
+                        }
+                        globaldefinitions.SIndexProv = globaldefinitions.SIndex;
+                        globaldefinitions.STypProv = globaldefinitions.STyp;
+                        if (beginnP <= 1980)
+                        {
+                            globaldefinitions.Period_Adaption = 0;
+                            globaldefinitions.Period_AdaptionR = 0;
+                        }
+                        else
+                        {
+                            globaldefinitions.Period_Adaption = 1;
+                            globaldefinitions.Period_AdaptionR = 1;
+                        }
+                        InterPolation.set_location_params();
+                        f525602_4s.fd[0, 525601] = 0f;
+                        try
+                        {
+                            Chain_algorithms.Calculate();
+                        }
+                        catch (Exception ex)
+                        {
+                            ProjectData.SetProjectError(ex);
+                            Exception calcError = ex;
+                            f525602_4s.fd[0, 525601] = Conversions.ToSingle(Conversion.Fix(calcError.Message));
+                            ProjectData.ClearProjectError();
+                        }
+                        // Minute irradiance generation runs after the hourly calculation and
+                        // reports its own failure as code 4, overwriting any earlier code.
+                        try
+                        {
+                            mngen.ktmin_gen2();
+                        }
+                        catch (Exception ex3)
+                        {
+                            ProjectData.SetProjectError(ex3);
+                            f525602_4s.fd[0, 525601] = 4f;
+                            ProjectData.ClearProjectError();
+                        }
+                        long index = -1L;
+                        short monthIndex = 0;
+                        do
+                        {
+                            globaldefinitions.dpm = (short)Sonne.DaysPerMonth(monthIndex);
+                            short firstDay = 0;
+                            short lastDay = (short)checked(globaldefinitions.dpm - 1);
+                            globaldefinitions.dofm = firstDay;
+                            while (globaldefinitions.dofm <= lastDay)
+                            {
+                                checked
+                                {
+                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, (int)globaldefinitions.sy[monthIndex + 1]]);
+                                    globaldefinitions.hi = 0;
+                                    do
+                                    {
+                                        float taNext;
+                                        float ffNext;
+                                        float tdNext;
+                                        float taPrev;
+                                        float ffPrev;
+                                        float tdPrev;
+                                        // Neighbouring hours are needed to interpolate within the
+                                        // current hour; the end of the day wraps to hour 0 of the
+                                        // next day.
+                                        if (globaldefinitions.hi < 23)
+                                        {
+                                            taNext = globaldefinitions.ta[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                            ffNext = globaldefinitions.ff[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                            tdNext = globaldefinitions.tatp[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                        }
+                                        else if (globaldefinitions.dofy < 365)
+                                        {
+                                            taNext = globaldefinitions.ta[globaldefinitions.dofy + 1, 0];
+                                            ffNext = globaldefinitions.ff[globaldefinitions.dofy + 1, 0];
+                                            tdNext = globaldefinitions.tatp[globaldefinitions.dofy + 1, 0];
+                                        }
+                                        else
+                                        {
+                                            taNext = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            ffNext = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            tdNext = globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        }
+                                        if (globaldefinitions.hi > 0)
+                                        {
+                                            taPrev = globaldefinitions.ta[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                            ffPrev = globaldefinitions.ff[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                            tdPrev = globaldefinitions.tatp[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                        }
+                                        else if (globaldefinitions.dofy > 0)
+                                        {
+                                            taPrev = globaldefinitions.ta[globaldefinitions.dofy - 1, 23];
+                                            ffPrev = globaldefinitions.ff[globaldefinitions.dofy - 1, 23];
+                                            tdPrev = globaldefinitions.tatp[globaldefinitions.dofy - 1, 23];
+                                        }
+                                        else
+                                        {
+                                            taPrev = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            ffPrev = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            tdPrev = globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                        }
+                                        short minute = 0;
+                                        do
+                                        {
+                                            index += 1L;
+                                            f525602_4s.fd[0, (int)index] = globaldefinitions.ghmi[(int)globaldefinitions.dofy, globaldefinitions.hi * 60 + (int)minute];
+                                            float taMinute;
+                                            float ffMinute;
+                                            float tdMinute;
+                                            // Hourly values are treated as holding at minute 30.
+                                            // Later minutes blend toward the next hour and earlier
+                                            // ones toward the previous hour, e.g. minute 45 is the
+                                            // hour value plus 0.25 times (next minus hour), and
+                                            // minute 0 is the hour value minus 0.5 times (hour
+                                            // minus previous).
+                                            if (minute >= 30)
+                                            {
+                                                taMinute = (float)((double)(minute - 30) / 60.0 * (double)(taNext - globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                ffMinute = (float)((double)(minute - 30) / 60.0 * (double)(ffNext - globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                tdMinute = (float)((double)(minute - 30) / 60.0 * (double)(tdNext - globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                            }
+                                            else
+                                            {
+                                                taMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - taPrev) + (double)globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                ffMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - ffPrev) + (double)globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                tdMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - tdPrev) + (double)globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                            }
+                                            // Humidity is recomputed from the interpolated tatp
+                                            // row and temperature rather than interpolated itself.
+                                            float rhMinute = math.rhcalc(tdMinute, taMinute);
+                                            f525602_4s.fd[1, (int)index] = taMinute;
+                                            f525602_4s.fd[2, (int)index] = ffMinute;
+                                            f525602_4s.fd[3, (int)index] = rhMinute;
+                                            minute = (short)unchecked(minute + 1);
+                                        }
+                                        while (minute <= 59);
+                                        globaldefinitions.hi = (short)unchecked(globaldefinitions.hi + 1);
+                                    }
+                                    while (globaldefinitions.hi <= 23);
+                                    globaldefinitions.dofm = (short)unchecked(globaldefinitions.dofm + 1);
+                                }
+                            }
+                            monthIndex = (short)unchecked(monthIndex + 1);
+                        }
+                        while (monthIndex <= 11);
+                        if (globaldefinitions.STyp == 3)
+                        {
+                            f525602_4s.fd[0, 525600] = beginnPT;
+                            f525602_4s.fd[1, 525600] = endPT;
+                            f525602_4s.fd[2, 525600] = beginnPG;
+                            f525602_4s.fd[3, 525600] = endPG;
+                        }
+                        else if (globaldefinitions.STyp == 5)
+                        {
+                            if (globaldefinitions.Period_Adaption == 0)
+                            {
+                                f525602_4s.fd[0, 525600] = 1961f;
+                                f525602_4s.fd[1, 525600] = 1990f;
+                                f525602_4s.fd[2, 525600] = 1961f;
+                                f525602_4s.fd[3, 525600] = 1990f;
+                            }
+                            else
+                            {
+                                f525602_4s.fd[0, 525600] = 1996f;
+                                f525602_4s.fd[1, 525600] = 2005f;
+                                f525602_4s.fd[2, 525600] = 1980f;
+                                f525602_4s.fd[3, 525600] = 2000f;
+                            }
+                        }
+                        else
+                        {
+                            f525602_4s.fd[0, 525600] = (float)beginnP;
+                            f525602_4s.fd[1, 525600] = (float)endP;
+                            f525602_4s.fd[2, 525600] = (float)beginnP;
+                            f525602_4s.fd[3, 525600] = (float)endP;
+                        }
+                        f525602_4s.fd[1, 525601] = globaldefinitions.ghi[12];
+                        f525602_4s.fd[2, 525601] = globaldefinitions.tti[12];
+                        f525602_4s.fd[3, 525601] = globaldefinitions.ffi[12];
+                        result = f525602_4s;
+                    }
+                }
+            }
+            catch (Exception ex4)
+            {
+                ProjectData.SetProjectError(ex4);
+                result = f525602_4s;
+                ProjectData.ClearProjectError();
+            }
+            return result;
+        }
+        /// <summary>
+        /// Loads the stored metadata for the station whose wmonr equals SIndex, limited to database
+        /// types 3 and 10. When several rows match, the last one read wins; when none match, the
+        /// globals keep their earlier values.
+        /// </summary>
+        internal static void read_wmonr()
+        {
+            // SIndex is numeric and converted from a long, so the value is concatenated into the
+            // query as a number.
+            string text = "SELECT * FROM mn60_stations WHERE [wmonr] = " + Conversions.ToString(globaldefinitions.SIndex) + " and ([STypdb] = 3 or [STypdb] = 10)";
+            string text2 = globaldefinitions.datadir + "stn2005v.mdb";
+            string connectionString = "Provider=Microsoft.Jet.OleDb.4.0;Data Source=" + text2;
+            OleDbConnection oleDbConnection = new OleDbConnection(connectionString);
+            try
+            {
+                oleDbConnection.Open();
+                OleDbCommand oleDbCommand = new OleDbCommand(text, oleDbConnection);
+                OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
+                while (oleDbDataReader.Read())
+                {
+                    globaldefinitions.SName = Conversions.ToString(oleDbDataReader["snamedb"]);
+                    globaldefinitions.latitude = Conversions.ToSingle(oleDbDataReader["lat"]);
+                    globaldefinitions.longitude = Conversions.ToSingle(oleDbDataReader["lon"]);
+                    globaldefinitions.altitude = Conversions.ToSingle(oleDbDataReader["alt"]);
+                    globaldefinitions.lokalProv = Conversions.ToShort(oleDbDataReader["lokaldb"]);
+                    // The stored time-zone value is negated before use.
+                    globaldefinitions.IZzoneProv = Conversions.ToSingle(Operators.NegateObject(oleDbDataReader["izzonedb"]));
+                    // Runs before the adaption flags are set for the current call, so it sees the
+                    // values left by the previous call or the initial values.
+                    if (globaldefinitions.Period_Adaption == 0)
+                    {
+                        beginnPT = Conversions.ToShort(oleDbDataReader["tyearbeg"]);
+                        endPT = Conversions.ToShort(oleDbDataReader["tyearend"]);
+                    }
+                    else
+                    {
+                        beginnPT = 1996;
+                        endPT = 2005;
+                    }
+                    if (globaldefinitions.Period_AdaptionR == 0)
+                    {
+                        beginnPG = Conversions.ToShort(oleDbDataReader["g1yearbeg"]);
+                        endPG = Conversions.ToShort(oleDbDataReader["g1yearend"]);
+                    }
+                    else
+                    {
+                        beginnPG = Conversions.ToShort(oleDbDataReader["g2yearbeg"]);
+                        endPG = Conversions.ToShort(oleDbDataReader["g2yearend"]);
+                    }
+                    globaldefinitions.Param[0] = Conversions.ToShort(oleDbDataReader["yn_ta1"]);
+                    globaldefinitions.Param[1] = Conversions.ToShort(oleDbDataReader["yn_gh1"]);
+                    globaldefinitions.Param[2] = Conversions.ToShort(oleDbDataReader["yn_ff1"]);
+                    globaldefinitions.Param[3] = Conversions.ToShort(oleDbDataReader["yn_dd"]);
+                    globaldefinitions.Param[4] = Conversions.ToShort(oleDbDataReader["yn_rr1"]);
+                    globaldefinitions.Param[5] = Conversions.ToShort(oleDbDataReader["yn_sd"]);
+                    globaldefinitions.Param[6] = Conversions.ToShort(oleDbDataReader["yn_td1"]);
+                    globaldefinitions.Param[7] = Conversions.ToShort(oleDbDataReader["yn_rd"]);
+                    globaldefinitions.Param[8] = Conversions.ToShort(oleDbDataReader["yn_ta2"]);
+                    globaldefinitions.Param[9] = Conversions.ToShort(oleDbDataReader["yn_gh2"]);
+                    globaldefinitions.Param[10] = Conversions.ToShort(oleDbDataReader["yn_ff2"]);
+                    globaldefinitions.Param[11] = Conversions.ToShort(oleDbDataReader["yn_rr2"]);
+                    globaldefinitions.Param[12] = Conversions.ToShort(oleDbDataReader["yn_td2"]);
+                }
+                oleDbConnection.Close();
+            }
+            catch (Exception ex)
+            {
+                ProjectData.SetProjectError(ex);
+                string message = ex.Message;
+                // Rethrows with only the message text, so the original exception type and stack
+                // are lost to the caller.
+                throw new Exception(message);
+            }
+        }
+
+    }
+}
