@@ -38,7 +38,6 @@ namespace QuareTix.MeteoSynModul
         WbvHeader wbvHeader = wbv.GetHeader(wbvFilename);
         Location l = WbvLocationMapper.WbvToLocation(wbvHeader);
         l.FileName = wbvFilename;
-        // SaveLocationsToDatabase has an empty body, so nothing is stored here.
         SaveLocationsToDatabase(new List<Location>() { l });
 
       }
@@ -47,6 +46,7 @@ namespace QuareTix.MeteoSynModul
 
     public void SaveLocationsToDatabase(IList<Location> locations)
     {
+      new WbvLocationModel().SaveLocationsToDatabase(locations);
     }
 
     /// <summary>
@@ -90,7 +90,7 @@ namespace QuareTix.MeteoSynModul
       wbvHeader.Tm = t;
       MoveDataToWbvContent(data);
 
-      string sPath = Path.Combine("c:\\temp", "_userfiles");
+      string sPath = Path.Combine(Path.GetTempPath(), "_userfiles");
       if(!Directory.Exists(sPath))
       {
         Directory.CreateDirectory(sPath);

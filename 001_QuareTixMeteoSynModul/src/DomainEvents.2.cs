@@ -1,4 +1,3 @@
-using QuareTix.MeteoSynModul.Applicationlayer;
 
 namespace QuareTix.MeteoSynModul
 {

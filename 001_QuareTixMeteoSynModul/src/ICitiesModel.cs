@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using QuareTix.StringFormater;
 
 namespace QuareTix.MeteoSynModul
 {

@@ -1,6 +1,5 @@
 #region
 
-using QuareTix.MeteoSynModul.App;
 
 #endregion
 

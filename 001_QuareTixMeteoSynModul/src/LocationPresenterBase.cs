@@ -31,7 +31,7 @@ namespace QuareTix.MeteoSynModul
         /// <summary>
         /// Unknown codes leave the selected country null, and then the city list is not reloaded.
         /// </summary>
-        public void CountrySelected(string selectedCountry)
+        public virtual void CountrySelected(string selectedCountry)
         {
             CountryModel.SetSelectedCountryHolder(selectedCountry);
 
@@ -92,6 +92,26 @@ namespace QuareTix.MeteoSynModul
         {
           if (Thread.CurrentThread.CurrentUICulture.ThreeLetterISOLanguageName == "spa") return "esp";
           return Thread.CurrentThread.CurrentUICulture.ThreeLetterISOLanguageName;
+        }
+
+        public virtual void HideView(object s, EventArgs e)
+        {
+        }
+
+        public virtual void SetParent(TabPage parent)
+        {
+        }
+
+        public virtual void ShowView()
+        {
+        }
+
+        public virtual void SetSelectedCountryInView()
+        {
+        }
+
+        public virtual void SetBoundingForSelectedCountry()
+        {
         }
 
         public void RefreshCitiesModel()

@@ -1,5 +1,5 @@
 using System.Text;
-using Castle.Core.Interceptor;
+using Castle.DynamicProxy;
 using log4net;
 using QuareTix.MeteoSynModul;
 

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using QuareTix.MeteorologyTools;
-using QuareTix.Mvp;
-using Quaretix.Shared.TableTypes;
-using Quaretix.Shared.Utils;
 
 namespace QuareTix.MeteoSynModul
 {

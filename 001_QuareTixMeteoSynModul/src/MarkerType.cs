@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using QuareTix.MeteonormProKernel.Helpers;
-using QuareTix.StringFormater;
 using Rhino.Commons;
 
 namespace QuareTix.MeteoSynModul

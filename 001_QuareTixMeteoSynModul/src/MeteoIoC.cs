@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using Castle.MicroKernel;
 using Castle.MicroKernel.Registration;
 using Castle.Windsor;
 using QuareTix.Common;
@@ -103,14 +104,24 @@ namespace QuareTix.MeteoSynModul
         {
             try
             {
-            return _container.Resolve<T>(args);
+            return _container.Resolve<T>(ToArguments(args));
         }
             catch (Exception e)
             {
                 _log.Error("could not resolve:",e);
                 Initialize();
-                return _container.Resolve<T>(args);
+                return _container.Resolve<T>(ToArguments(args));
             }
+        }
+
+        private static Arguments ToArguments(IDictionary args)
+        {
+            var arguments = new Arguments();
+            foreach (DictionaryEntry entry in args)
+            {
+                arguments.Add(entry.Key, entry.Value);
+            }
+            return arguments;
         }
 
         public static void Release(object o)
@@ -197,7 +208,6 @@ namespace QuareTix.MeteoSynModul
             _container.Register(Component.For<Bounding>());
             _container.Register(Component.For<DbVersion>());
             _container.Register(Component.For<ConfigObj>());
-            _container.Register(Component.For<IWbvCreator>().ImplementedBy<WbvCreator>());
             _container.Register(Component.For<UserSettings>());
             _container.Register(Component.For<Country>());
             _container.Register(Component.For<IniFileHelper>());
@@ -211,8 +221,6 @@ namespace QuareTix.MeteoSynModul
             _container.Register(
                 Component.For<IRepository<DbVersion>>().ImplementedBy<NHRepository<DbVersion>>());
             _container.Register(
-                Component.For<IRepository<DbVersion>>().ImplementedBy<NHRepository<DbVersion>>());
-            _container.Register(
                 Component.For<IRepository<Location>>().ImplementedBy<NHRepository<Location>>());
             _container.Register(
                 Component.For<IRepository<Country>>().ImplementedBy<NHRepository<Country>>());
@@ -221,12 +229,12 @@ namespace QuareTix.MeteoSynModul
             _container.Register(Component.For<WebHelper>());
             DomainEvents.Raise(new ProgressMessage { Content = Resources.MeteoIoC_Initialize_Initialisiere_Logik,Progress = 40 });
             // Registers every IPresenter implementation found in this assembly.
-            _container.Register(AllTypes.Of<IPresenter>().FromAssembly(Assembly.GetExecutingAssembly()));
-            _container.Register(AllTypes.Of<IMonthlyImportHandler>().FromAssembly(Assembly.GetExecutingAssembly()));
+            _container.Register(Classes.FromAssembly(Assembly.GetExecutingAssembly()).BasedOn<IPresenter>());
+            _container.Register(Classes.FromAssembly(Assembly.GetExecutingAssembly()).BasedOn<IMonthlyImportHandler>());
             DomainEvents.Raise(new ProgressMessage { Content = Resources.MeteoIoC_Initialize_Initialisiere_Views, Progress = 60 });
-            _container.Register(AllTypes.Of<IView>().FromAssembly(Assembly.GetExecutingAssembly()));
+            _container.Register(Classes.FromAssembly(Assembly.GetExecutingAssembly()).BasedOn<IView>());
             _container.Register(Component.For<CreateView>().LifeStyle.Transient);
-            _container.Register(Component.For<ICountryModel>().ImplementedBy<CountryModel>());
+            _container.Register(Component.For<ICountryModel, Handles<LocationIsSelected>>().ImplementedBy<CountryModel>());
             DomainEvents.Raise(new ProgressMessage { Content = Resources.MeteoIoC_Initialize_Initialisierung_abgeschlossen, Progress = 90 });
 
             // Hands the fully built container to the global IoC; this must be last so IoC users

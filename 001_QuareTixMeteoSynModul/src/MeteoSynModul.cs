@@ -381,7 +381,7 @@ namespace QuareTix.MeteoSynModul
 
                     // After a fresh database build, Berlin becomes the confirmed selection if it
                     // is found.
-                    Location city = _citiesModel.GetCity("DEU", "Berlin");
+                    ILocation city = _citiesModel.GetCity("DEU", "Berlin");
                     if (city != null)
                     {
                         _meteoSynApi = MeteoIoC.Resolve<IMeteoSynApi>();

@@ -5,7 +5,7 @@ namespace QuareTix.MeteoSynModul
     /// <summary>
     /// Holds the weather generator's data blocks and maps its numeric error codes to messages.
     /// </summary>
-    public abstract class MeteonormData : MeteoSynModul.IMeteonormData
+    public abstract class MeteonormData : QuareTix.MeteoSynModul.IMeteonormData
     {
         public telrolin.quavato_class1.f8762_4s hours;
 		public telrolin.quavato_class1.f525602_4s minutes;

@@ -1,5 +1,4 @@
 using QuareTix.Common;
-using QuareTix.Common.Exceptions;
 
 namespace QuareTix.MeteoSynModul
 {

@@ -1,5 +1,3 @@
-using QuareTix.MeteonormProKernel.Helpers;
-using QuareTix.StringFormater;
 
 namespace QuareTix.MeteoSynModul
 {

@@ -7,7 +7,7 @@ using NHibernate.Criterion;
 
 namespace Rhino.Commons
 {
-    public class NHRepository<T> : IRepository<T> where T : class
+    public class NHRepository<T> : IRepository<T>
     {
         protected static ISession Session
         {

@@ -26,6 +26,7 @@ namespace Stubs.SqlServerCe
     /// <summary>
     /// Opens the database file named by the connection string as the Windows engine did: a
     /// backslash is a folder separator, and a missing file is an error, never a new empty database.
+    /// GUIDs are kept as text.
     /// </summary>
     public class MonoSqliteConnectionProvider : DriverConnectionProvider
     {
@@ -41,7 +42,7 @@ namespace Stubs.SqlServerCe
 
         private static string ForThisMachine(string connectionString)
         {
-            return connectionString.Replace('\\', '/') + ";FailIfMissing=True";
+            return connectionString.Replace('\\', '/') + ";FailIfMissing=True;BinaryGUID=False";
         }
     }
 }
