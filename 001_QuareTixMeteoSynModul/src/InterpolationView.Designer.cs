@@ -124,7 +124,6 @@ namespace QuareTix.MeteoSynModul
             // 
             // CountriesBinding
             // 
-            this.CountriesBinding.Sort = Properties.Resources.MeteoIoC_Initialize_Verbinde_mit_Datenbank;
             // 
             // groupBox2
             // 

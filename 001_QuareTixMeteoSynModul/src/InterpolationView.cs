@@ -67,15 +67,14 @@ namespace QuareTix.MeteoSynModul
         public void SetCountries(System.Collections.Generic.ICollection<Country>  countries)
         {
             // Sort is cleared before DataSource is swapped so the old sort is not applied to the
-            // new list, whose property set may differ; it is set again once DisplayMember is
-            // known.
+            // new list, whose property set may differ. The list comes sorted by the display
+            // column from the country model; a List<T> cannot be sorted by the binding.
             CountriesBinding.Sort = null;
             CountriesBinding.DataSource = countries;
             cbCountries.DataSource = CountriesBinding;
             // SelectedValue is the country's wmo3 value, which is what SetSelectedCountry expects.
             cbCountries.ValueMember = "wmo3";
             cbCountries.DisplayMember = _presenter.GetDisplayMember();
-            CountriesBinding.Sort = _presenter.GetDisplayMember();
         }
         private void ExeCuteScript(object sender, MessageBusEventArgs<Script> e)
         {

@@ -459,7 +459,6 @@ namespace QuareTix.MeteoSynModul
             // 
             // CitiesBinding
             // 
-            this.CitiesBinding.Sort = "Name";
             // 
             // filterTimer
             // 
