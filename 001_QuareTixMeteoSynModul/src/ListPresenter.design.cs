@@ -45,6 +45,9 @@ namespace QuareTix.MeteoSynModul
             // write the formatted start and end years into them.
             LocationsGrid.DisplayLayout.Bands[0].Columns.Add("From");
             LocationsGrid.DisplayLayout.Bands[0].Columns.Add("To");
+            // The delete entry of the context menu; its handler removes the file and, for MeteoSyn
+            // sources, the row.
+            LocationsContextMenu.Items.Add(Resources.ListView_Delete, null, deleteToolStripMenuItem_Click);
 
 
             // GuiConfigurator runs after the extra columns exist, so its settings cover the full

@@ -22,6 +22,7 @@ namespace QuareTix.MeteoSynModul.Properties
         internal static string InterpolationPresenter_CreateWbvInBackground_Klimadaten_konnten_nicht_erzeugt_werden_ { get { return Manager.GetString("InterpolationPresenter_CreateWbvInBackground_Klimadaten_konnten_nicht_erzeugt_werden_", Culture); } }
         internal static string InterpolationPresenter_CreateWbvInBackground_Moving_WBV { get { return Manager.GetString("InterpolationPresenter_CreateWbvInBackground_Moving_WBV", Culture); } }
         internal static string Latitude { get { return Manager.GetString("Latitude", Culture); } }
+        internal static string ListView_Delete { get { return Manager.GetString("ListView_Delete", Culture); } }
         internal static string Longitude { get { return Manager.GetString("Longitude", Culture); } }
         internal static string MeteoIoC_Initialize_Initialisiere_Logik { get { return Manager.GetString("MeteoIoC_Initialize_Initialisiere_Logik", Culture); } }
         internal static string MeteoIoC_Initialize_Initialisiere_Views { get { return Manager.GetString("MeteoIoC_Initialize_Initialisiere_Views", Culture); } }
