@@ -101,6 +101,7 @@ namespace QuareTix.MeteoSynModul
         {
             var wbv = MeteoIoC.Resolve<WbvLocationModel>();
             wbv.DeleteLocation(loc);
+            CityModel.Refresh();
             DomainEvents.Raise(new LocationIsSelected() { Location = null });
         }
 

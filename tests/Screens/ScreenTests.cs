@@ -1,0 +1,216 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using GMap.NET.WindowsForms;
+using Infragistics.Win.UltraWinGrid;
+using QuareTix.MeteoSynModul;
+using Tests.Module;
+using Xunit;
+
+namespace Tests.Screens
+{
+    /// <summary>
+    /// The screens' presenters with their real views and models, on a copy of the shipped database
+    /// with Berlin and Hamburg imported, the web stand-in as proxy (see test.sh).
+    /// </summary>
+    public class ScreenTests : IDisposable
+    {
+        private readonly List<string> _notices = new List<string>();
+        private readonly List<Script> _scripts = new List<Script>();
+        private readonly string _proxy = Environment.GetEnvironmentVariable("http_proxy");
+
+        public ScreenTests()
+        {
+            ModuleSetup.Start();
+            var creator = MeteoIoC.Resolve<IWbvCreator>();
+            Location hamburg = ModuleSetup.Berlin();
+            hamburg.Name = "Hamburg";
+            hamburg.Lat = 53.55;
+            hamburg.Lon = 9.99;
+            creator.CreateWbv(hamburg);
+            creator.CreateWbv(ModuleSetup.Berlin());
+            MeteoIoC.Resolve<WbvLocationModel>().ReCreateDatabase(ModuleSetup.WbvFolder).ToList();
+            MeteoIoC.Resolve<ICountryModel>().SetSelectedCountryHolder("DEU");
+            DomainEvents.Register<Notice>(n => _notices.Add(n.Message));
+            MessageBus<Script>.Instance.MessageReceiver += KeepScript;
+        }
+
+        public void Dispose()
+        {
+            MessageBus<Script>.Instance.MessageReceiver -= KeepScript;
+            Environment.SetEnvironmentVariable("http_proxy", _proxy);
+        }
+
+        private void KeepScript(object sender, MessageBusEventArgs<Script> e)
+        {
+            _scripts.Add(e.Message);
+        }
+
+        private static T Find<T>(Control view, string name) where T : Control
+        {
+            return (T)view.Controls.Find(name, true).Single();
+        }
+
+        private static T ViewOf<T>(object presenter)
+        {
+            return (T)presenter.GetType().GetField("_view", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(presenter);
+        }
+
+        private static void StopWebServices()
+        {
+            Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:9");
+        }
+
+        [Fact]
+        public void ListTabShowsTheLocationsAndDeletesOne()
+        {
+            var presenter = MeteoIoC.Resolve<ListPresenter>();
+            presenter.RefreshSelectedCountryInView();
+            UltraGrid grid = Find<UltraGrid>(ViewOf<QuareTix.MeteoSynModul.ListView>(presenter), "LocationsGrid");
+
+            Assert.Equal(new[] { "Berlin", "Hamburg" }, grid.Rows.Select(r => ((Location)r.ListObject).Name));
+            UltraGridRow berlin = grid.Rows[0];
+            Assert.Equal(((Location)berlin.ListObject).Gm / 1000, (double)berlin.Cells["G"].Value, 6);
+            Assert.Equal(1991, berlin.Cells["From"].Value);
+
+            presenter.Delete((Location)grid.Rows[1].ListObject);
+            presenter.RefreshSelectedCountryInView();
+
+            Assert.Equal(new[] { "Berlin" }, grid.Rows.Select(r => ((Location)r.ListObject).Name));
+            Assert.False(File.Exists(Path.Combine(ModuleSetup.WbvFolder, "_userfiles", "DEU", "10115_Hamburg_1991_2010.wbv")));
+        }
+
+        [Fact]
+        public void MapTabMarksAPostalCodeResultAndItsNearestCities()
+        {
+            var presenter = MeteoIoC.Resolve<MapPresenter>();
+
+            presenter.ShowResults(new PostalCodeSearch().SearchLocationFor("DE", "101"));
+
+            Assert.Equal(new[] { "Berlin", "Hamburg" }, Find<ListBox>(ViewOf<MapView>(presenter), "LocationList").Items.Cast<ILocation>().Select(c => c.Name));
+            Assert.Equal(new[] { "removeMarker", "addSpecialMarker", "addSpecialMarker", "centerMap", "addMarker" }, _scripts.Take(5).Select(s => s.Command));
+            Assert.Equal(52.52, (double)_scripts[3].Args[0], 2);
+        }
+
+        [Fact]
+        public void NewMapTabMarksTheSelectedCityInsideTheCountry()
+        {
+            var presenter = MeteoIoC.Resolve<GMapPresenter>();
+            GMapControl map = Find<GMapControl>(ViewOf<GMapView>(presenter), "gmap");
+            var selected = new List<Location>();
+            DomainEvents.Register<LocationIsSelected>(e => selected.Add(e.Location));
+            Location berlin = (Location)MeteoIoC.Resolve<ICitiesModel>().GetCitiesFor("DEU").First();
+
+            presenter.SetBoundingForSelectedCountry();
+            Assert.Equal((55.0581 + 47.2701) / 2, map.Position.Lat, 3);
+            presenter.SetSelectedCity(berlin);
+
+            Assert.Equal(berlin, selected.Single());
+            GMapMarker marker = map.Overlays.Single().Markers.Single();
+            Assert.Equal(52.52, marker.Position.Lat, 2);
+            Assert.Equal("Berlin", marker.ToolTipText);
+        }
+
+        [Fact]
+        public void ImportTabImportsFilesAndAnnouncesTheirCountry()
+        {
+            var presenter = MeteoIoC.Resolve<WbvImportPresenter>();
+            string file = MeteoIoC.Resolve<IWbvCreator>().CreateWbv(new Location
+            {
+                Name = "Wien", Country = "AUT", Lat = 48.21, Lon = 16.37, Alt = 171, TZone = 1, DSource = "MeteoSyn", GStart = 1991, GEnd = 2010
+            });
+            string drop = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wbv");
+            File.Move(file, drop);
+            var updated = new List<string>();
+            DomainEvents.Register<CountryIsUpdated>(e => updated.Add(e.CountryCode));
+
+            presenter.ImportWbv(new[] { drop });
+
+            Assert.Equal(new[] { "AUT" }, updated);
+            Assert.Contains("Import successful.\r\n", _notices.Select(n => n.Replace(Environment.NewLine, "\r\n")));
+            Assert.Contains(MeteoIoC.Resolve<ICountryModel>().CountriesWithWeatherFiles, c => c.wmo3 == "AUT");
+        }
+
+        [Fact]
+        public void NewLocationFromAPostalCodeIsCreatedImportedAndSelected()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var dialog = MeteoIoC.Resolve<CreateView>();
+            var view = (InterpolationView)dialog.Controls[0];
+            var updated = new List<string>();
+            DomainEvents.Register<CountryIsUpdated>(e => updated.Add(e.CountryCode));
+            Find<ComboBox>(view, "cbCountries").SelectedValue = "DEU";
+            view.SetPostalCodeSearchResult(new List<ILocation> { new PostalCodeSearch().SearchLocationFor("DE", "79098") });
+
+            Click(view, "btnOk_Click");
+            for (int wait = 0; wait < 600 && updated.Count == 0; wait++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
+
+            Assert.Equal(new[] { "DEU" }, updated);
+            var cities = MeteoIoC.Resolve<ICitiesModel>();
+            cities.Refresh();
+            ILocation created = cities.Cities.Single(c => c.Name == "Freiburg im Breisgau");
+            Assert.True(File.Exists(created.FileName));
+            Assert.Equal(278, created.Alt);
+        }
+
+        [Fact]
+        public void NewLocationWithoutANameIsRefused()
+        {
+            var view = (InterpolationView)MeteoIoC.Resolve<CreateView>().Controls[0];
+            var updated = new List<string>();
+            DomainEvents.Register<CountryIsUpdated>(e => updated.Add(e.CountryCode));
+
+            Click(view, "btnOk_Click");
+
+            Assert.Equal(System.Drawing.Color.LightBlue, Find<TextBox>(view, "tbSelectedLocation").BackColor);
+            Assert.Empty(updated);
+        }
+
+        [Fact]
+        public void UnreachableMapServerHidesTheMapAndOffersACheck()
+        {
+            var presenter = MeteoIoC.Resolve<MapPresenter>();
+            StopWebServices();
+
+            presenter.ShowView();
+
+            MapView view = ViewOf<MapView>(presenter);
+            Assert.False(Find<WebBrowser>(view, "mapBrowser").Visible);
+            Assert.True(Find<Button>(view, "btnCheckConnection").Visible);
+        }
+
+        [Fact]
+        public void SearchWithoutAHitSaysSoAndMarksNothing()
+        {
+            var presenter = MeteoIoC.Resolve<MapPresenter>();
+
+            presenter.ShowResults(new PostalCodeSearch().SearchLocationFor("DE", "00000"));
+
+            Assert.Contains("Postal code not found", _notices);
+            Assert.Empty(_scripts);
+        }
+
+        [Fact]
+        public void WithoutASelectedLocationTheCitiesModelFallsBackToBerlin()
+        {
+            var cities = new CitiesModel(MeteoIoC.Resolve<IMeteoSynApi>(), MeteoIoC.Resolve<Rhino.Commons.IRepository<Location>>());
+
+            Assert.Equal("Berlin", cities.SelectedLocationHolder.Name);
+            Assert.False(cities.SelectedLocationsIsChanged);
+        }
+
+        private static void Click(Control view, string handler)
+        {
+            view.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(view, new object[] { view, EventArgs.Empty });
+        }
+    }
+}
