@@ -171,7 +171,7 @@ namespace QuareTix.MeteoSynModul
             IniFileHelper helper = GetIniFileHelper();
             try
             {
-                helper.IniWriteValue("Meteo", "Path", guess);
+                helper.IniWriteValue("Meteo", "WBV", guess);
                 return true;
             }
             catch (Exception)
