@@ -7,7 +7,17 @@ set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
 exe="$here/001_QuareTixMeteoSynModul/bin/Debug/net48/QuareTix.MeteoSynModul.exe"
 [ -f "$exe" ] || dotnet build "$here/MeteoSyn.slnx" -nologo -v q
-mkdir -p "/usr/share/Gardazo DalreRel/MeteoSynModul" "/usr/share/Gardazo DalreRel/MeteoSyn"
+shared="/usr/share/Gardazo DalreRel"
+mkdir -p "$shared/MeteoSynModul" "$shared/MeteoSyn"
+# as an installer would: the WBV folder in [MeteoSyn] of ves_config.ini, when the key is missing
+ini="$shared/ves_config.ini"
+touch "$ini"
+awk -v line="WBV=$shared/MeteoSyn" '
+  /^\[/ { if (sec && !has) { print line; has = 1 } sec = tolower($0) ~ /^\[meteosyn\]/; seen = seen || sec }
+  sec && tolower($0) ~ /^wbv=/ { has = 1 }
+  { print }
+  END { if (!seen) print "[MeteoSyn]"; if (!has) print line }' "$ini" > "$ini.new"
+mv "$ini.new" "$ini"
 port=${GEOSERVER_PORT:-8765}
 python3 "$here/stubs/web/geoserver.py" "$port" 2>/dev/null &
 server=$!

@@ -355,7 +355,12 @@ namespace QuareTix.MeteoSynModul
 
         private void btnNew_Click(object sender, EventArgs e)
         {
-
+            // As on the list and map tabs: the dialog over this view, then the cities are
+            // refetched and the selected country is pushed again, so a new location appears.
+            CreateView view = MeteoIoC.Resolve<CreateView>();
+            view.ShowInterpolation(this);
+            _presenter.RefreshCitiesModel();
+            _presenter.SetSelectedCountryInView();
         }
 
         public void ShowInterpolationButton(bool withInterpolation)

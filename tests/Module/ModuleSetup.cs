@@ -11,6 +11,7 @@ namespace Tests.Module
     internal static class ModuleSetup
     {
         private static string _savedIni;
+        private static byte[] _savedDb;
 
         public static string WbvFolder { get; private set; }
         public static string DbPath { get; private set; }
@@ -26,6 +27,25 @@ namespace Tests.Module
             File.Copy(ConfigurationHelper.GetFallBackDbPath(), DbPath);
             WriteIni(string.Format("[MeteoSyn]\nDBPath={0}\nWBV={1}\n", DbPath, WbvFolder));
             MeteoIoC.SetDatabasePathAndInitialize(DbPath);
+        }
+
+        /// <summary>
+        /// Makes the next start of the main window a first one: a new container, no database path in
+        /// ves_config.ini, only the WBV folder. The database that start copies into the shared folder
+        /// replaces one that was there, which comes back at exit.
+        /// </summary>
+        public static void NewInstallation()
+        {
+            MeteoIoC.Dispose();
+            DomainEvents.ClearCallbacks();
+            string db = Path.Combine(ConfigurationHelper.GetGardazoPath(), "MeteoSynModul", "meteosyn.sdf");
+            Directory.CreateDirectory(Path.GetDirectoryName(db));
+            if (_savedDb == null)
+            {
+                _savedDb = File.Exists(db) ? File.ReadAllBytes(db) : new byte[0];
+                AppDomain.CurrentDomain.DomainUnload += (s, e) => { if (_savedDb.Length > 0) File.WriteAllBytes(db, _savedDb); };
+            }
+            WriteIni(string.Format("[MeteoSyn]\nWBV={0}\n", WbvFolder));
         }
 
         public static void WriteIni(string content)
