@@ -152,7 +152,7 @@ namespace QuareTix.MeteoSynModul
             {
                 RegistryKey key = Registry.CurrentUser.CreateSubKey(RegPath);
 
-                string meteoLoc = (string)key.GetValue("SelectedCountry");
+                string meteoLoc = (string)key.GetValue("SelectedCountry", "");
 
                 key.SetValue("SelectedLocation", meteoLoc);
                 key.SetValue("SelectedCountry", "DEU");

@@ -55,13 +55,9 @@ namespace QuareTix.MeteoSynModul
 
         public DatFile GetDatFileFormatFrom(ILocation location)
         {
-            CreateHeader(location);
-
-            // 8760 rows is one line per hour of a year with 365 days (365 × 24).
-            for (int i = 0; i < 8760; i++)
-            {
-                Content.Add("todo 123");
-            }
+            // The generator's 8760 hours for the location, in DatFileFormat's header and row layout.
+            MeteonormHours hours = new MeteoSynRepository().GetHourlyClimateData(location);
+            Content = new DatFileFormat().GetDatFileFormat(location, hours);
             return this;
         }
 

@@ -19,15 +19,14 @@ namespace QuareTix.MeteoSynModul
             string newstring = datfile.Content[0];
             // The pattern has two groups, so Split returns the text before the match, both
             // captures and the text after; split[1] is the quoted name without its closing quote
-            // and split[2] the optional code.
-            System.Text.RegularExpressions.Regex expr = new System.Text.RegularExpressions.Regex("(\".*)( [A-Z][A-Z]){0,1}\"");
+            // and split[2] the code.
+            System.Text.RegularExpressions.Regex expr = new System.Text.RegularExpressions.Regex("(\".*) ([A-Z][A-Z])\"");
 
             if(expr.IsMatch(newstring))
             {
                 String[] split = expr.Split(newstring);
                 // Puts back the closing quote that the first group leaves out.
                 datfile.Content[0] = String.Format("{0}\"", split[1]);
-                // When the name has no code, split[2] is empty and the path does not change.
                 datfile.SetPath(Path.Combine(datfile.FilePath,split[2]));
                 datfile.SetFileName(split[1].Replace("\"",String.Empty)+".dat");
             }
@@ -47,7 +46,7 @@ namespace QuareTix.MeteoSynModul
         public static DatFile GetContent(DatFile dat)
         {
             dat.Content.Clear();
-            using (StreamReader reader = new StreamReader(Path.Combine(dat.FilePath, dat.FileName)))
+            using (StreamReader reader = new StreamReader(Path.Combine(dat.FilePath, dat.FileName), Encoding.GetEncoding("iso-8859-1")))
             {
                 while (!reader.EndOfStream)
                   dat.Content.Add(reader.ReadLine());
@@ -95,14 +94,7 @@ namespace QuareTix.MeteoSynModul
         public List<string> GetDatFileFormat(ILocation location, MeteonormHours _hours)
         {
             hours = _hours;
-            List<string> datFile = new List<string>();
-
-            datFile.Add(String.Format("\"{0}\"", location.Name));
-            // Longitude is negated before formatting, so an east longitude is written as a
-            // negative value; the time zone is written as given here, but CreateHeader negates it.
-            datFile.Add(String.Format(System.Globalization.CultureInfo.InvariantCulture, "{0},{1},{2:0},{3:0},-30", GeoHelper.GetDecimalToGradString(location.Lat), GeoHelper.GetDecimalToGradString(-1*location.Lon), location.Alt, location.TZone));
-            datFile.Add(String.Empty);
-            datFile.Add("Ta\tGh\tFF\tRH");
+            List<string> datFile = CreateHeader(location);
 
             for (int i = 0; i < 8760; i++)
             {
@@ -145,7 +137,7 @@ namespace QuareTix.MeteoSynModul
         public static List<string> GetContent(string file)
         {
             List<string> content = new List<string>();
-            using(StreamReader reader = new StreamReader(file))
+            using(StreamReader reader = new StreamReader(file, Encoding.GetEncoding("iso-8859-1")))
             {
                 while(!reader.EndOfStream)
                     content.Add(reader.ReadLine());
@@ -179,7 +171,8 @@ namespace QuareTix.MeteoSynModul
         }
 
         /// <summary>
-        /// Same header as the MeteonormHours variant, except that the time zone is negated here.
+        /// Longitude and time zone are negated before formatting, so east and UTC+ are written as
+        /// negative values.
         /// </summary>
         private static List<string> CreateHeader(ILocation location)
         {

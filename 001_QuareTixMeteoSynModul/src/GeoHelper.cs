@@ -42,8 +42,8 @@ namespace QuareTix.MeteoSynModul
         /// </summary>
         public static string GetDecimalToGradString(double coord)
         {
-            //Paris hack:
-            coord = coord + 0.00001;
+            //Paris hack: away from zero, so that a negative value is not pulled toward it
+            coord = coord + (coord < 0 ? -0.00001 : 0.00001);
 
             string[] rs = coord.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
 

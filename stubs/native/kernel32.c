@@ -1,8 +1,8 @@
 /* Stand-in for the Windows kernel32 calls that the module makes (INI files, AttachConsole),
    built into libkernel32.so for Mono. INI rules as on Windows: section and key names match
    without regard to case, the default comes back when a key is missing, a value longer than the
-   buffer is cut, a write creates the file or updates the key in place, and a backslash in the
-   path is a folder separator. */
+   buffer is cut, a write creates the file or updates the key in place, a NULL value deletes the
+   key and a NULL key the whole section, and a backslash in the path is a folder separator. */
 #include <ctype.h>
 #include <stdio.h>
 #include <stdlib.h>
@@ -91,16 +91,21 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         while (fgets(line, sizeof line, file)) {
             strcpy(copy, line);
             if ((name = section_of(copy))) {
-                if (in_section && !written) {
+                if (in_section && !written && key && value) {
                     fprintf(out, "%s=%s\n", key, value);
                     written = 1;
                 }
                 in_section = strcasecmp(name, section) == 0;
                 section_seen |= in_section;
+                if (in_section && !key)
+                    continue;
+            } else if (in_section && !key) {
+                continue;
             } else if (in_section && !written) {
                 strcpy(copy, line);
                 if (value_of(copy, key)) {
-                    fprintf(out, "%s=%s\n", key, value);
+                    if (value)
+                        fprintf(out, "%s=%s\n", key, value);
                     written = 1;
                     continue;
                 }
@@ -111,7 +116,7 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
         }
         fclose(file);
     }
-    if (!written) {
+    if (!written && key && value) {
         if (!section_seen)
             fprintf(out, "[%s]\n", section);
         fprintf(out, "%s=%s\n", key, value);

@@ -10,12 +10,23 @@ namespace telrolin
         private const int WarmestHour = 14;
 
         /// <summary>
-        /// Fills Gh, ta, ff, tatp and rh for days 0..364. Throws with code 1 (interpolation not
-        /// possible) for coordinates off the globe, and 3 (hourly irradiance not possible) when a
-        /// month has irradiance but no hour of sun to carry it.
+        /// Fills Gh, ta, ff, tatp and rh for days 0..364, and the spare day 365 with day 0 (the year
+        /// wraps). Throws with code 1 (interpolation not possible) for coordinates off the globe,
+        /// and 3 (hourly irradiance not possible) when a month has irradiance but no hour of sun to
+        /// carry it; the series then hold -999, so no earlier call's hours are handed back.
         /// </summary>
         public static void Calculate()
         {
+            foreach (float[,] series in Series())
+            {
+                for (int day = 0; day < 366; day++)
+                {
+                    for (int hour = 0; hour < 24; hour++)
+                    {
+                        series[day, hour] = -999f;
+                    }
+                }
+            }
             if (Math.Abs(globaldefinitions.latitude) > 90 || Math.Abs(globaldefinitions.longitude) > 180)
             {
                 throw new Exception("1");
@@ -50,6 +61,18 @@ namespace telrolin
                     }
                 }
             }
+            foreach (float[,] series in Series())
+            {
+                for (int hour = 0; hour < 24; hour++)
+                {
+                    series[365, hour] = series[0, hour];
+                }
+            }
+        }
+
+        private static float[][,] Series()
+        {
+            return new[] { globaldefinitions.Gh, globaldefinitions.ta, globaldefinitions.ff, globaldefinitions.tatp, globaldefinitions.rh };
         }
     }
 }

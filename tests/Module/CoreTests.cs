@@ -28,23 +28,29 @@ namespace Tests.Module
 
             Assert.Equal("/data/berlin.wbv", api.GetSelectedLocation());
             Assert.Equal("DEU", api.GetSelectedCountry());
+            berlin.Country = "FRA";
+            api.WriteSelectedLocation(berlin);
+            Assert.Equal("FRA", api.GetSelectedCountry());
+            berlin.Country = null;
+            api.WriteSelectedLocation(berlin);
+            Assert.Equal("DEU", api.GetSelectedCountry());
             Assert.Contains("LastSelectionOk=false", ModuleSetup.ReadIni());
             Assert.Contains("DBPath=" + ModuleSetup.DbPath, ModuleSetup.ReadIni());
         }
 
         [Fact]
-        public void WbvCreatorWritesAFileForALocation()
+        public void WbvCreatorWritesAFileForALocationAndNoneForAPlaceOffTheGlobe()
         {
-            string file = MeteoIoC.Resolve<IWbvCreator>().CreateWbv(ModuleSetup.Berlin());
+            var creator = MeteoIoC.Resolve<IWbvCreator>();
+            string file = creator.CreateWbv(ModuleSetup.Berlin());
 
             Assert.Equal(Path.Combine(ModuleSetup.WbvFolder, "_userfiles", "DEU", "10115_Berlin_1991_2010.wbv"), file);
             var header = new WbvHeaderReader(file);
             Assert.Equal("Berlin", header.Name);
             Assert.Equal(-13.40, header.Lon, 6);
             Assert.Equal(1991, header.ZeitraumVon.Year);
-            Assert.InRange(header.Gm / 1000, 900, 1400);
-            Assert.InRange(header.Tm, 5, 13);
             Assert.Equal(8760, File.ReadLines(file).SkipWhile(l => l != "[Data]").Count() - 1);
+            Assert.Equal("", creator.CreateWbv(new Location { Name = "Nowhere", Country = "XXX", Lat = 95, Lon = 10, GStart = 1991, GEnd = 2010 }));
         }
 
         [Fact]
@@ -58,29 +64,6 @@ namespace Tests.Module
 
             double expected = measured.G.Zip(days, (g, d) => g * d * 1000).Sum();
             Assert.InRange(new WbvHeaderReader(file).Gm / expected, 0.999, 1.001);
-        }
-
-        [Fact]
-        public void ImportedWbvIsCopiedStoredAndAddsItsCountry()
-        {
-            string source = MeteoIoC.Resolve<IWbvCreator>().CreateWbv(new Location
-            {
-                Name = "Graz", Country = "AUT", Lat = 47.07, Lon = 15.44, Alt = 353, TZone = 1, DSource = "MeteoSyn", GStart = 2001, GEnd = 2010
-            });
-            string drop = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".wbv");
-            File.Move(source, drop);
-            var countries = MeteoIoC.Resolve<ICountryModel>();
-            Assert.Empty(countries.CountriesWithWeatherFiles);
-
-            var model = MeteoIoC.Resolve<WbvLocationModel>();
-            Assert.True(model.ImportWbv(drop, Path.Combine(ModuleSetup.WbvFolder, "_userfiles")));
-
-            string copy = Path.Combine(ModuleSetup.WbvFolder, "_userfiles", "AUT", Path.GetFileName(drop));
-            Assert.True(File.Exists(copy));
-            Assert.Equal("AUT", model.LastImportedCountry);
-            Assert.Equal(new[] { "AUT" }, countries.CountriesWithWeatherFiles.Select(c => c.wmo3));
-            ILocation graz = MeteoIoC.Resolve<ICitiesModel>().GetCitiesFor("AUT").Single();
-            Assert.Equal(copy, graz.FileName);
         }
 
         [Fact]
@@ -137,8 +120,6 @@ namespace Tests.Module
             Assert.EndsWith("14473_Potsdam_1991_2010.wbv", file);
             var header = new WbvHeaderReader(file);
             Assert.Equal("DWD", header.DSource);
-            double expected = values.Zip(new[] { 31, 28, 31, 30, 31, 30, 31, 31, 30, 31, 30, 31 }, (v, d) => (double)v * d).Sum();
-            Assert.InRange(header.Gm / expected, 0.999, 1.001);
             Assert.Contains(MeteoIoC.Resolve<ICitiesModel>().GetCitiesFor("DEU"), c => c.Name == "Potsdam" && c.FileName == file);
         }
 

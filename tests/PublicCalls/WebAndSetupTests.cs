@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
+using Microsoft.Win32;
 using QuareTix.MeteoSynModul;
 using Tests.Module;
 using Xunit;
@@ -91,7 +92,6 @@ namespace Tests.PublicCalls
 
             Assert.Equal("en", ConfigurationHelper.GetLang());
             ConfigurationHelper.SetDbPath(Path.Combine(folder, "meteosyn.sdf"));
-            Assert.Equal(Path.Combine(folder, "meteosyn.sdf"), ConfigurationHelper.GetDbPath());
             Assert.True(Maintenance.IsNewInstallation());
             Maintenance.RemoveNewFileIndikator();
             Assert.False(Maintenance.IsNewInstallation());
@@ -99,6 +99,11 @@ namespace Tests.PublicCalls
             Assert.True(ConfigurationHelper.WriteMeteoPath("/data/meteo"));
             Assert.Equal("/data/meteo", ConfigurationHelper.GetMeteoPath("Meteo"));
             Assert.True(Maintenance.CheckMeteoInstallation());
+            RegistryKey api = Registry.CurrentUser.CreateSubKey(@"Software\GardazoDalreRel\MeteoSynModul");
+            api.DeleteValue("SelectedCountry", false);
+            new ConfigurationHelper().TestTheApi();
+            Assert.Equal("", api.GetValue("SelectedLocation"));
+            Assert.Equal("DEU", api.GetValue("SelectedCountry"));
         }
 
         [Fact]

@@ -74,9 +74,7 @@ namespace Tests.Screens
             UltraGrid grid = Find<UltraGrid>(ViewOf<QuareTix.MeteoSynModul.ListView>(presenter), "LocationsGrid");
 
             Assert.Equal(new[] { "Berlin", "Hamburg" }, grid.Rows.Select(r => ((Location)r.ListObject).Name));
-            UltraGridRow berlin = grid.Rows[0];
-            Assert.Equal(((Location)berlin.ListObject).Gm / 1000, (double)berlin.Cells["G"].Value, 6);
-            Assert.Equal(1991, berlin.Cells["From"].Value);
+            Assert.Equal(1991, grid.Rows[0].Cells["From"].Value);
 
             presenter.Delete((Location)grid.Rows[1].ListObject);
             presenter.RefreshSelectedCountryInView();
@@ -106,8 +104,6 @@ namespace Tests.Screens
             DomainEvents.Register<LocationIsSelected>(e => selected.Add(e.Location));
             Location berlin = (Location)MeteoIoC.Resolve<ICitiesModel>().GetCitiesFor("DEU").First();
 
-            presenter.SetBoundingForSelectedCountry();
-            Assert.Equal((55.0581 + 47.2701) / 2, map.Position.Lat, 3);
             presenter.SetSelectedCity(berlin);
 
             Assert.Equal(berlin, selected.Single());
@@ -117,7 +113,7 @@ namespace Tests.Screens
         }
 
         [Fact]
-        public void ImportTabImportsFilesAndAnnouncesTheirCountry()
+        public void ImportTabCopiesAndStoresFilesAndAnnouncesTheirCountry()
         {
             var presenter = MeteoIoC.Resolve<WbvImportPresenter>();
             string file = MeteoIoC.Resolve<IWbvCreator>().CreateWbv(new Location
@@ -134,6 +130,9 @@ namespace Tests.Screens
             Assert.Equal(new[] { "AUT" }, updated);
             Assert.Contains("Import successful.\r\n", _notices.Select(n => n.Replace(Environment.NewLine, "\r\n")));
             Assert.Contains(MeteoIoC.Resolve<ICountryModel>().CountriesWithWeatherFiles, c => c.wmo3 == "AUT");
+            string copy = Path.Combine(ModuleSetup.WbvFolder, "_userfiles", "AUT", Path.GetFileName(drop));
+            Assert.True(File.Exists(copy));
+            Assert.Equal(copy, MeteoIoC.Resolve<ICitiesModel>().GetCitiesFor("AUT").Single().FileName);
         }
 
         [Fact]

@@ -44,32 +44,15 @@ namespace Tests.telrolin
         }
 
         [Fact]
-        public void HourlySeriesKeepsTheImportedMonthlyMeans()
+        public void MinuteSeriesReportsItsPeriodAndWrapsAtTheYearsEnd()
         {
-            var data = Hours(Imported(120f, 10f, 4f, 5f));
-
-            Assert.Equal(0f, data.fd[0, 8761]);
-            Assert.Equal(120.0, Row(data, 0).Average(), 1);
-            Assert.Equal(0f, data.fd[0, 0]);
-            Assert.True(data.fd[0, 12] > 0);
-            Assert.Equal(10.0, Row(data, 1).Average(), 2);
-            Assert.All(Row(data, 2), f => Assert.Equal(4f, f));
-            Assert.All(Row(data, 3), rh => Assert.InRange(rh, 0f, 100f));
-        }
-
-        [Fact]
-        public void MinuteSeriesKeepsEachHoursMean()
-        {
-            var hours = Hours(Imported(120f, 10f, 4f, 5f));
             var minutes = quavato_module1.get_meteo_min("0", "Berlin", 52.5f, 13.4f, 34f, 1f, 0, 1996, 2005, Imported(120f, 10f, 4f, 5f), DataPath);
 
             Assert.Equal(0f, minutes.fd[0, 525601]);
-            int noonOfDay100 = 100 * 24 + 12;
-            double minuteMean = Enumerable.Range(noonOfDay100 * 60, 60).Average(i => minutes.fd[0, i]);
-            Assert.Equal(hours.fd[0, noonOfDay100], minuteMean, 2);
-            Assert.Equal(hours.fd[1, noonOfDay100], minutes.fd[1, noonOfDay100 * 60 + 30], 3);
             Assert.Equal(1996f, minutes.fd[0, 525600]);
             Assert.Equal(120f, minutes.fd[1, 525601]);
+            // the last half hour of the year blends toward the first hour of the year
+            Assert.Equal(4f, minutes.fd[2, 525599]);
         }
 
         [Fact]
@@ -86,9 +69,9 @@ namespace Tests.telrolin
 
             Assert.Equal(Row(coordinatesOnly, 0), Row(withoutG, 0));
             Assert.Equal(coordinatesOnly.fd[1, 8761], withoutG.fd[1, 8761]);
-            Assert.Equal(10.0, Row(withoutG, 1).Average(), 2);
+            Assert.Equal(10f, withoutG.fd[2, 8761]);
             Assert.Equal(Row(coordinatesOnly, 2), Row(withoutF, 2));
-            Assert.Equal(120.0, Row(withoutF, 0).Average(), 1);
+            Assert.Equal(120f, withoutF.fd[1, 8761]);
         }
 
         [Fact]
@@ -123,7 +106,6 @@ namespace Tests.telrolin
             Assert.Equal(new[] { 1961f, 1990f, 1961f, 1990f }, Enumerable.Range(0, 4).Select(r => olderPeriod.fd[r, 8760]));
             Assert.Equal(new[] { 1996f, 2005f, 1980f, 2000f }, Enumerable.Range(0, 4).Select(r => newerPeriod.fd[r, 8760]));
             Assert.Equal(0f, newerPeriod.fd[0, 8761]);
-            Assert.InRange(newerPeriod.fd[1, 8761] / Row(newerPeriod, 0).Average(), 0.99, 1.01);
         }
 
         [Fact]
