@@ -115,19 +115,5 @@ namespace QuareTix.MeteoSynModul
             FilePath = path;
             return this;
         }
-
-        private void CreateHeader(ILocation location)
-        {
-            Content.Clear();
-            Content.Add("\"" + location.Name + "\"");
-            // Longitude and time zone are written with their signs flipped, so east and UTC+ come
-            // out negative; for example lon 8.5 is written as -8.5 and TZone 1 as -1.
-            Content.Add(GeoHelper.GetDecimalToGradString(location.Lat) + "," +
-                        GeoHelper.GetDecimalToGradString(-1 * location.Lon) + "," +
-                        string.Format(CultureInfo.InvariantCulture, "{0:0}", location.Alt) + "," +
-                        string.Format(CultureInfo.InvariantCulture, "{0:0}", -1 * location.TZone) + ",-30");
-            Content.Add(string.Empty);
-            Content.Add("Ta\tGh\tFF\tRH");
-        }
     }
 }
