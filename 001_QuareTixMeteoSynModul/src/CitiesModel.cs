@@ -14,7 +14,7 @@ namespace QuareTix.MeteoSynModul
     /// Debugger display shows the country of the first city; it needs Cities to be non-empty or the
     /// display shows an evaluation error.
     /// </summary>
-    [DebuggerDisplay("{Cities[0].Country} Cities[0].Name")]
+    [DebuggerDisplay("{Cities[0].Country} {Cities[0].Name}")]
     public class CitiesModel : ICitiesModel
     {
         public static ILog log = LogManager.GetLogger(typeof(CitiesModel));
@@ -88,7 +88,7 @@ namespace QuareTix.MeteoSynModul
         /// <summary>
         /// An empty or null country defaults to "DEU". The database is queried only when the
         /// country differs from the last one, so repeated calls return the cached list. On failure
-        /// an empty list is returned, but Cities keeps its previous value.
+        /// an empty list is returned, Cities keeps its previous value and the next call tries again.
         /// </summary>
         public List<ILocation> GetCitiesFor(string country, string path)
         {
@@ -100,8 +100,8 @@ namespace QuareTix.MeteoSynModul
             {
                 if (country != _lastCountry)
                 {
-                    _lastCountry = country;
                     GetAll(country);
+                    _lastCountry = country;
                 }
                 return Cities;
             }

@@ -48,9 +48,8 @@ namespace QuareTix.MeteoSynModul
         public Uri GetCountryCodeSearchUri(string country, string city)
         {
             string uriFormat = "http://ws.geonames.net/searchJSON?country={0}&name={1}&maxRows=10&style=SHORT&username=YOUR_GEONAMES_USERNAME";
-            // Arguments are put into the query unescaped, so spaces or & in a name change the
-            // query.
-            var uri = new Uri(string.Format(uriFormat, country, city));
+            // The name is escaped, so spaces, & or # in it stay part of the name.
+            var uri = new Uri(string.Format(uriFormat, country, Uri.EscapeDataString(city)));
             return uri;
         }
 
@@ -64,17 +63,19 @@ namespace QuareTix.MeteoSynModul
         public void SearchLocationFor(string country, string city, CityCodeSearchResultHandler resultHandler)
         {
             var client = new ProxyfiedWebClient();
+            Location location = null;
             try
             {
                 var result = client.DownloadString(GetCountryCodeSearchUri(country, city));
                 CitySearchResult loc = JsonConvert.DeserializeObject<CitySearchResult>(result);
-                resultHandler.Invoke(loc.location);
+                location = loc.location;
             }
             catch (Exception)
             {
                 DomainEvents.Raise(new Notice(){Message = Resources.RS_WebserviceNotAvailable});
-                resultHandler.Invoke(null);
             }
+            // Called outside the try, so a failing handler is not called a second time.
+            resultHandler.Invoke(location);
         }
 
         private void CitySearchCompleted(object sender, DownloadStringCompletedEventArgs e)

@@ -134,11 +134,13 @@ namespace QuareTix.MeteoSynModul
         /// </summary>
         public void InstallComInterface(string exepath)
         {
-            var process = new System.Diagnostics.Process();
-            process.StartInfo.FileName = @"C:\WINDOWS\Microsoft.NET\Framework\v2.0.50727\RegAsm.exe";
-            process.StartInfo.Arguments = string.Format ( "/codebase \"{0}\"",exepath);
-            bool success = process.Start();
-            WriteMessageToConsole(success.ToString());
+            using (var process = new System.Diagnostics.Process())
+            {
+                process.StartInfo.FileName = @"C:\WINDOWS\Microsoft.NET\Framework\v2.0.50727\RegAsm.exe";
+                process.StartInfo.Arguments = string.Format ( "/codebase \"{0}\"",exepath);
+                bool success = process.Start();
+                WriteMessageToConsole(success.ToString());
+            }
         }
 
         /// <summary>
@@ -150,14 +152,15 @@ namespace QuareTix.MeteoSynModul
             WriteMessageToConsole("TestTheApi");
             try
             {
-                RegistryKey key = Registry.CurrentUser.CreateSubKey(RegPath);
+                using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RegPath))
+                {
+                    string meteoLoc = (string)key.GetValue("SelectedCountry", "");
 
-                string meteoLoc = (string)key.GetValue("SelectedCountry", "");
+                    key.SetValue("SelectedLocation", meteoLoc);
+                    key.SetValue("SelectedCountry", "DEU");
 
-                key.SetValue("SelectedLocation", meteoLoc);
-                key.SetValue("SelectedCountry", "DEU");
-
-                WriteMessageToConsole(meteoLoc);
+                    WriteMessageToConsole(meteoLoc);
+                }
             }
             catch (Exception e)
             {

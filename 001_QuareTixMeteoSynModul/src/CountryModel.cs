@@ -159,12 +159,14 @@ namespace QuareTix.MeteoSynModul
     }
 
     /// <summary>
-    /// Throws if no country has this code, because find is dereferenced unchecked.
+    /// Returns "---" when the two-letter code is unknown.
     /// </summary>
     public string Iso2ToIso3(string iso2)
     {
       var find = AllCountries.Find(l => l.wmo2 == iso2);
-      return find.wmo3;
+      if(find != null)
+        return find.wmo3;
+      return "---";
     }
 
     /// <summary>
@@ -215,8 +217,8 @@ namespace QuareTix.MeteoSynModul
     {
       // read global boundings
       ICollection<Bounding> boundings = _repBounding.FindAll();
-      // Appends without clearing, so every refresh adds the bounds again as duplicates;
-      // GetBounding returns the first match.
+      // Replaces the bounds of the last refresh.
+      Boundings.Clear();
       Boundings.AddRange(boundings);
     }
 

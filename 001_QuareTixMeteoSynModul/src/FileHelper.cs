@@ -39,10 +39,8 @@ namespace QuareTix.MeteoSynModul
             }
             catch (Exception)
             {
-                // On any failure the list holds one resource text instead of file names, so
-                // callers cannot tell it from a real file name without comparing against that
-                // resource.
-                result.Add(Resources.FileHelper_GetFilesRecursive_Path_not_Found);
+                // On any failure the list stays empty and the resource text goes out as a notice.
+                DomainEvents.Raise(new Notice { Message = Resources.FileHelper_GetFilesRecursive_Path_not_Found });
             }
 
             return result;
@@ -70,9 +68,9 @@ namespace QuareTix.MeteoSynModul
             }
             catch (Exception)
             {
-                // Unlike GetFilesRecursive, this error entry is a fixed English text and not the
-                // localized resource.
-                result.Add("Path not Found");
+                // Unlike GetFilesRecursive, this notice is a fixed English text and not the
+                // localized resource; the list stays empty.
+                DomainEvents.Raise(new Notice { Message = "Path not Found" });
             }
 
             return result;

@@ -17,7 +17,6 @@ namespace QuareTix.MeteoSynModul
     public class GMapPresenter : LocationPresenterBase, IPresenter
     {
         private readonly GMapView _view;
-        private ILocation _postalCodeSearchResult;
 
         public GMapPresenter(GMapView view, IMapApi mapApi, ICountryModel countryModel,
             ICitiesModel citiesModel, IMeteoSynApi meteoSynApi)
@@ -153,9 +152,9 @@ namespace QuareTix.MeteoSynModul
             if (text.Length > 1)
             {
                 var worker = new BackgroundWorker();
-                // SearchLocation runs on a worker thread and hands its result over through
-                // _postalCodeSearchResult, which SearchSuccess reads on completion.
-                worker.DoWork += (s, e) => SearchLocation(country, text);
+                // SearchLocation runs on a worker thread and hands its result over as the worker's
+                // own result, so a later search cannot overwrite it.
+                worker.DoWork += (s, e) => e.Result = SearchLocation(country, text);
                 worker.RunWorkerCompleted += SearchSuccess;
                 worker.RunWorkerAsync();
             }
@@ -167,14 +166,15 @@ namespace QuareTix.MeteoSynModul
 
         private void SearchSuccess(object sender, RunWorkerCompletedEventArgs e)
         {
-            ShowResults(_postalCodeSearchResult);
+            // A failed search shows as not found.
+            ShowResults(e.Error == null ? (ILocation)e.Result : null);
             _view.SearchSuccess();
         }
 
-        private void SearchLocation(Country country, string text)
+        private ILocation SearchLocation(Country country, string text)
         {
             var postalCodeSearch = new PostalCodeSearch();
-            _postalCodeSearchResult = postalCodeSearch.SearchLocationFor(country.wmo2,text);
+            return postalCodeSearch.SearchLocationFor(country.wmo2,text);
         }
 
         public void ShowResults(ILocation loc)

@@ -18,7 +18,7 @@ namespace QuareTix.MeteoSynModul
     {
         private GMapPresenter _presenter;
 
-        private PointLatLng center;
+        private PointLatLng center = new PointLatLng(52.52, 13.40);
         private GMapOverlay overlay;
 
         private System.Windows.Forms.ComboBox cbCountries;
@@ -62,8 +62,8 @@ namespace QuareTix.MeteoSynModul
             // The designer sets MinZoom and MaxZoom to 2; the limits below widen them to 1..17,
             // and Zoom must be set after them to stay within range.
             gmap.SetCurrentPositionByKeywords("Berlin, Germany");
-            // center is never assigned here, so this sets the default PointLatLng and overrides
-            // the keyword position above.
+            // center is Berlin, so the start stays there also when no geocoder answers the
+            // keywords above.
             gmap.Position = center;
             gmap.MinZoom = 1;
             gmap.MaxZoom = 17;
@@ -192,6 +192,7 @@ namespace QuareTix.MeteoSynModul
         /// </summary>
         private void SearchTextChanged(object sender, EventArgs e)
         {
+            filterTimer.Stop();
             filterTimer.Interval = 500;
             filterTimer.Enabled = true;
         }

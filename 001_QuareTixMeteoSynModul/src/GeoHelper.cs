@@ -45,7 +45,8 @@ namespace QuareTix.MeteoSynModul
             //Paris hack: away from zero, so that a negative value is not pulled toward it
             coord = coord + (coord < 0 ? -0.00001 : 0.00001);
 
-            string[] rs = coord.ToString(System.Globalization.CultureInfo.InvariantCulture).Split('.');
+            // Fixed-point, so a value near zero keeps its decimal point instead of an exponent.
+            string[] rs = coord.ToString("F5", System.Globalization.CultureInfo.InvariantCulture).Split('.');
 
             if(rs[1].Length == 1)
             {

@@ -46,9 +46,8 @@ namespace QuareTix.MeteoSynModul
 
         public IGuiConfigurator GuiConfigInterface
         {
-            // Returns the static instance, which is still null until Instance has been read at
-            // least once.
-            get { return _instance; }
+            // Returns the static instance, creating it on first use.
+            get { return Instance; }
         }
 
         /// <summary>
@@ -200,7 +199,7 @@ namespace QuareTix.MeteoSynModul
                 dgv.RowHeadersDefaultCellStyle.SelectionForeColor = Settings.Default.DarkBlue;
                 dgv.AlternatingRowsDefaultCellStyle.SelectionBackColor = Settings.Default.SelectionBlue;
                 dgv.AlternatingRowsDefaultCellStyle.BackColor = Settings.Default.LightGrey;
-                dgv.RowHeadersDefaultCellStyle.ForeColor = Settings.Default.DarkBlue;
+                dgv.AlternatingRowsDefaultCellStyle.ForeColor = Settings.Default.DarkBlue;
                 dgv.AlternatingRowsDefaultCellStyle.SelectionForeColor = Settings.Default.DarkBlue;
                 dgv.EnableHeadersVisualStyles = false;
                 dgv.Font = VESFont;

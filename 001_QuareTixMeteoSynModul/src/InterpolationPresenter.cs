@@ -151,12 +151,17 @@ namespace QuareTix.MeteoSynModul
 
         /// <summary>
         /// Runs on the UI thread once the worker finishes; it always hides the splash, and closes
-        /// the parent only on success.
+        /// the parent only on success. A failure outside the worker's own try is reported here.
         /// </summary>
         private void WbvCreated(object sender, RunWorkerCompletedEventArgs e)
         {
             _splash.Visible = false;
-            if (NoErrorOcurred())
+            if (e.Error != null)
+            {
+                log.Error("CreateWbvInBackground failed", e.Error);
+                DomainEvents.Raise(new Notice { Message = Resources.InterpolationPresenter_CreateWbvInBackground_Klimadaten_konnten_nicht_erzeugt_werden_ });
+            }
+            else if (NoErrorOcurred())
                 if (_newLocation != null)
                 {
                     string country = _newLocation.Country;
@@ -296,8 +301,8 @@ namespace QuareTix.MeteoSynModul
         private void SearchSuccess(object sender, RunWorkerCompletedEventArgs e)
         {
             // The found point gets a fresh Guid here so SelectedLocation can match the id that
-            // comes back from the view.
-            if (_postalCodeSearchResult != null)
+            // comes back from the view. A failed search shows as not found.
+            if (e.Error == null && _postalCodeSearchResult != null)
             {
                 _postalCodeSearchResult.ID = Guid.NewGuid();
                 _foundLocations = new List<ILocation>(){_postalCodeSearchResult};
@@ -357,7 +362,7 @@ namespace QuareTix.MeteoSynModul
 
         private void CitysearchSuccess(object sender, RunWorkerCompletedEventArgs e)
         {
-            if (_foundLocations != null && _foundLocations.Count > 0)
+            if (e.Error == null && _foundLocations != null && _foundLocations.Count > 0)
             {
                 _mapApi.RemoveAllMarker().
                     SetMarkerFor(_foundLocations).

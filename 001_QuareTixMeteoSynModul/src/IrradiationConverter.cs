@@ -27,14 +27,17 @@ namespace QuareTix.MeteoSynModul
             return daysInMonth;
         }
 
+        /// <summary>
+        /// A mean irradiance in W/m2 is the mean hourly value in Wh/m2, so it equals the base.
+        /// </summary>
         static double W_m2ToBase(double input)
         {
-            return (input * 24);
+            return input;
         }
 
         static double BaseToW_m2(double input)
         {
-            return (input / 24);
+            return input;
         }
 
         private static double kWhd_m2ToBase(double input)

@@ -119,6 +119,7 @@ namespace QuareTix.MeteoSynModul
         {
             // Each keystroke restarts the 500 ms timer, so filtering runs once after typing pauses
             // instead of on every character.
+            filterTimer.Stop();
             filterTimer.Interval = 500;
             filterTimer.Enabled = true;
         }

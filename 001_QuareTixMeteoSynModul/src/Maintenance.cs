@@ -148,11 +148,12 @@ namespace QuareTix.MeteoSynModul
 
         public static bool CheckForRegistryEntry(string entry)
         {
-            RegistryKey regKey = Registry.LocalMachine.OpenSubKey(entry);
-
-            if (regKey != null)
-                return true;
-            return false;
+            using (RegistryKey regKey = Registry.LocalMachine.OpenSubKey(entry))
+            {
+                if (regKey != null)
+                    return true;
+                return false;
+            }
         }
 
 

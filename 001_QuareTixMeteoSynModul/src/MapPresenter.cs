@@ -13,7 +13,6 @@ namespace QuareTix.MeteoSynModul
     {
         private readonly MapView _view;
         private readonly IMapApi _mapApi;
-        private ILocation _postalCodeSearchResult;
 
         public MapPresenter(MapView view, IMapApi mapApi, ICountryModel countryModel,
             ICitiesModel citiesModel, IMeteoSynApi meteoSynApi)
@@ -130,10 +129,10 @@ namespace QuareTix.MeteoSynModul
                 return;
             }
             var worker = new BackgroundWorker();
-            worker.DoWork += (s, e) => _postalCodeSearchResult = new PostalCodeSearch().SearchLocationFor(country.wmo2, text);
+            worker.DoWork += (s, e) => e.Result = new PostalCodeSearch().SearchLocationFor(country.wmo2, text);
             worker.RunWorkerCompleted += (s, e) =>
             {
-                ShowResults(_postalCodeSearchResult);
+                ShowResults(e.Error == null ? (ILocation)e.Result : null);
                 _view.SearchSuccess();
             };
             worker.RunWorkerAsync();

@@ -182,6 +182,7 @@ namespace QuareTix.MeteoSynModul
         {
             // Each keystroke restarts the timer, so filtering runs only after typing pauses. This
             // interval of 500 ms replaces the 200 ms set in the designer.
+            filterTimer.Stop();
             filterTimer.Interval = 500;
             filterTimer.Enabled = true;
         }
@@ -206,7 +207,8 @@ namespace QuareTix.MeteoSynModul
             {
                 mapBrowser.Url = new Uri(@"http://maps.local.example/map");
             }
-            // A hidden or empty states box gives a null state to the filter.
+            // A hidden states box still holds the last country's state; it matches no city here,
+            // so CitiesForState keeps them all.
             SetCities(_presenter.FilterCities(search.Text, (string) cbStates.SelectedItem));
         }
 

@@ -48,13 +48,14 @@ namespace QuareTix.MeteoSynModul
 
         public void SendMessage(object sender, T Message)
         {
-            // Sending reads the event without that lock; a handler removed on another thread in
-            // between can still be called once.
-            if (MessageBusEvent != null)
+            // Sending reads the event once without that lock; a handler removed on another thread
+            // in between can still be called once.
+            var handlers = MessageBusEvent;
+            if (handlers != null)
             {
                 // Handlers run on the sender's thread, one after another; an exception stops the
                 // remaining handlers.
-                MessageBusEvent(sender, new MessageBusEventArgs<T>(Message));
+                handlers(sender, new MessageBusEventArgs<T>(Message));
             }
         }
     }

@@ -78,8 +78,8 @@ namespace QuareTix.MeteoSynModul
         }
 
         /// <summary>
-        /// On any resolve failure the container is initialized and resolution is retried once; a
-        /// second failure propagates to the caller.
+        /// A resolve failure on a container that was never initialized initializes it and retries
+        /// once; any other failure propagates to the caller.
         /// </summary>
         public static T Resolve<T>()
         {
@@ -90,7 +90,8 @@ namespace QuareTix.MeteoSynModul
             catch
             {
                 // Initialize registers components again on the same container without clearing it
-                // first.
+                // first, so once it has run the real failure is passed on.
+                if (_container.Kernel.HasComponent(typeof(ICitiesModel))) throw;
                 Initialize();
                 return _container.Resolve<T>();
             }
@@ -109,6 +110,7 @@ namespace QuareTix.MeteoSynModul
             catch (Exception e)
             {
                 _log.Error("could not resolve:",e);
+                if (_container.Kernel.HasComponent(typeof(ICitiesModel))) throw;
                 Initialize();
                 return _container.Resolve<T>(ToArguments(args));
             }

@@ -451,6 +451,8 @@ namespace QuareTix.MeteoSynModul
                     Log.Debug("file not exist");
                     if (location.WmoId != string.Empty)
                     {
+                        // Kept off until WmoCreated, so a second click starts no second creation.
+                        btnOK.Enabled = false;
                         var worker = new BackgroundWorker();
                         // The earlier splash was shown modeless and then closed, which disposes
                         // it, so a new instance is needed.
@@ -493,7 +495,16 @@ namespace QuareTix.MeteoSynModul
         private void WmoCreated(object sender, RunWorkerCompletedEventArgs e)
         {
             Log.Debug("write selected location");
+            btnOK.Enabled = true;
             ICitiesModel citiesModel = MeteoIoC.Resolve<ICitiesModel>();
+            // A failed creation leaves no file: nothing is written, the form stays open and says so.
+            if (e.Error != null || !File.Exists(citiesModel.SelectedLocationHolder.FileName))
+            {
+                Log.Error("wbv for wmo failed", e.Error);
+                _splash.Close();
+                MessageNotifier(Resources.InterpolationPresenter_CreateWbvInBackground_Klimadaten_konnten_nicht_erzeugt_werden_);
+                return;
+            }
             // The location is written and the form closed only while the selection still counts as
             // changed.
             if (citiesModel.SelectedLocationsIsChanged)

@@ -46,9 +46,9 @@ namespace QuareTix.MeteoSynModul
 	    if ( ProgressBarRenderer.IsSupported )
 		ProgressBarRenderer.DrawHorizontalBar( e.Graphics, e.ClipRectangle );
 	    rec.Height = rec.Height - 4;
-	    SolidBrush brush = new SolidBrush( _brushColor );
 	    // The 2,2 offset keeps the fill inside the frame drawn by the renderer.
-	    e.Graphics.FillRectangle( brush, 2, 2, rec.Width, rec.Height );
+	    using ( SolidBrush brush = new SolidBrush( _brushColor ) )
+		e.Graphics.FillRectangle( brush, 2, 2, rec.Width, rec.Height );
 	}
 
 	#endregion

@@ -21,6 +21,7 @@ namespace QuareTix.MeteoSynModul
        {
            ProxyfiedWebClient client = new ProxyfiedWebClient();
            client.Encoding = System.Text.Encoding.UTF8;
+           Location location = null;
 
            try
            {
@@ -28,13 +29,14 @@ namespace QuareTix.MeteoSynModul
                PostalCodeSearchResult searchResult =
                    JsonConvert.DeserializeObject<PostalCodeSearchResult>(content);
                // An empty result gives a null location.
-               resultHandler.Invoke(searchResult.location);
+               location = searchResult.location;
            }
            catch (Exception )
            {
                DomainEvents.Raise(new Notice(){Message = Properties.Resources.RS_WebserviceNotAvailable});
-               resultHandler.Invoke(null);
            }    
+           // Called outside the try, so a failing handler is not called a second time.
+           resultHandler.Invoke(location);
        }
 
        public delegate void PostalCodeSearchResultHandler(Location loc);

@@ -72,13 +72,15 @@ namespace QuareTix.MeteoSynModul
 
 	private void btnWbvImport_Click(object sender, EventArgs e)
 	{
-	    var filedialog = new OpenFileDialog();
-	    filedialog.Filter = "wbv files(*.wbv)|*.wbv";
-	    // Several files are handed to the presenter in one call.
-	    filedialog.Multiselect = true;
-	    if (filedialog.ShowDialog() == DialogResult.OK)
+	    using (var filedialog = new OpenFileDialog())
 	    {
-		_presenter.ImportWbv(filedialog.FileNames);
+		filedialog.Filter = "wbv files(*.wbv)|*.wbv";
+		// Several files are handed to the presenter in one call.
+		filedialog.Multiselect = true;
+		if (filedialog.ShowDialog() == DialogResult.OK)
+		{
+		    _presenter.ImportWbv(filedialog.FileNames);
+		}
 	    }
 	}
 
@@ -167,12 +169,14 @@ namespace QuareTix.MeteoSynModul
 	}
         private void btnDwdImportClick(object sender, EventArgs e)
 	{
-	    var filedialog = new OpenFileDialog();
-	    filedialog.Filter = "xlm files(*.xlm)|*.xlm" ;
-	    filedialog.Multiselect = true;
-	    if (filedialog.ShowDialog() == DialogResult.OK)
+	    using (var filedialog = new OpenFileDialog())
 	    {
-                _presenter.ImportDwd(filedialog.FileNames);
+		filedialog.Filter = "xlm files(*.xlm)|*.xlm" ;
+		filedialog.Multiselect = true;
+		if (filedialog.ShowDialog() == DialogResult.OK)
+		{
+		    _presenter.ImportDwd(filedialog.FileNames);
+		}
 	    }
 	}
 

@@ -83,8 +83,7 @@ namespace QuareTix.MeteoSynModul
 				var loc = WbvLocationMapper.WbvToLocation(header);
                 loc.FileName = wbvfile;
 				SaveLocationsToDatabase(new List<Location>() { loc });
-                // Sends LastMessage as it was before this call, so the copying overload's success
-                // text reaches the user.
+                LastMessage = Resources.WbvLocationModel_ImportWbv_import_successful;
                 DomainEvents.Raise(new Notice() {Message = LastMessage});
 				return true;
 			} catch (Exception e) {
@@ -109,7 +108,7 @@ namespace QuareTix.MeteoSynModul
 				return false;
 			}
 
-			if (File.Exists(destinationPath)) {
+			if (File.Exists(destFileName)) {
                 DomainEvents.Raise(new ErrorOccured(){Message = Resources.WbvLocationModel_ImportWbv_Import_failed___File_allready_exists });
                 _log.Error("Import failed - File allready exists");
                 LastMessage = Resources.WbvLocationModel_ImportWbv_Import_failed___File_allready_exists;
@@ -118,7 +117,7 @@ namespace QuareTix.MeteoSynModul
 
             try
             {
-                // Overwrites an existing file of the same name in the country folder.
+                // A file of the same name in the country folder was refused above.
                 File.Copy(wbv, destFileName, true);
                 LastMessage = Resources.WbvLocationModel_ImportWbv_import_successful;
                 return ImportWbv(destFileName);

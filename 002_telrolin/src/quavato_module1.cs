@@ -80,6 +80,18 @@ namespace telrolin
                             globaldefinitions.IZzoneProv = globaldefinitions.IZZone;
                         }
                         globaldefinitions.lokalProv = lage;
+                        // Start years up to 1980 select the older reference period (flag 0); later
+                        // ones the newer (flag 1). Set before read_wmonr, which reads them.
+                        if (beginnP <= 1980)
+                        {
+                            globaldefinitions.Period_Adaption = 0;
+                            globaldefinitions.Period_AdaptionR = 0;
+                        }
+                        else
+                        {
+                            globaldefinitions.Period_Adaption = 1;
+                            globaldefinitions.Period_AdaptionR = 1;
+                        }
                         // IDs above 100 are database stations; read_wmonr then overwrites name,
                         // coordinates and time zone with the stored values.
                         if (globaldefinitions.SIndex > 100L)
@@ -193,25 +205,12 @@ namespace telrolin
                         }
                         globaldefinitions.SIndexProv = globaldefinitions.SIndex;
                         globaldefinitions.STypProv = globaldefinitions.STyp;
-                        // Start years up to 1980 select the older reference period (flag 0); later
-                        // ones the newer (flag 1).
-                        if (beginnP <= 1980)
-                        {
-                            globaldefinitions.Period_Adaption = 0;
-                            globaldefinitions.Period_AdaptionR = 0;
-                        }
-                        else
-                        {
-                            globaldefinitions.Period_Adaption = 1;
-                            globaldefinitions.Period_AdaptionR = 1;
-                        }
                         InterPolation.set_location_params();
-                        // Cleared to 0 just before the calculation so that success is reported as
-                        // 0.
-                        f8762_4s.fd[0, 8761] = 0f;
                         try
                         {
                             Chain_algorithms.Calculate();
+                            // Success is reported as 0 only once the calculation has returned.
+                            f8762_4s.fd[0, 8761] = 0f;
                         }
                         catch (Exception ex)
                         {
@@ -219,8 +218,8 @@ namespace telrolin
                             Exception calcError = ex;
                             // A failing calculation is expected to carry a numeric code as its
                             // message; a non-numeric message throws here and the outer catch
-                            // returns the partial buffer. After a failure the loop below still
-                            // copies whatever the global arrays hold.
+                            // returns the buffer with the -999 status of the prefill. After a
+                            // failure the loop below still copies whatever the global arrays hold.
                             f8762_4s.fd[0, 8761] = Conversions.ToSingle(Conversion.Fix(calcError.Message));
                             ProjectData.ClearProjectError();
                         }
@@ -363,6 +362,16 @@ namespace telrolin
                             globaldefinitions.IZzoneProv = globaldefinitions.IZZone;
                         }
                         globaldefinitions.lokalProv = lage;
+                        if (beginnP <= 1980)
+                        {
+                            globaldefinitions.Period_Adaption = 0;
+                            globaldefinitions.Period_AdaptionR = 0;
+                        }
+                        else
+                        {
+                            globaldefinitions.Period_Adaption = 1;
+                            globaldefinitions.Period_AdaptionR = 1;
+                        }
                         if (globaldefinitions.SIndex > 100L)
                         {
                             globaldefinitions.STyp = 3;
@@ -462,21 +471,11 @@ namespace telrolin
                         }
                         globaldefinitions.SIndexProv = globaldefinitions.SIndex;
                         globaldefinitions.STypProv = globaldefinitions.STyp;
-                        if (beginnP <= 1980)
-                        {
-                            globaldefinitions.Period_Adaption = 0;
-                            globaldefinitions.Period_AdaptionR = 0;
-                        }
-                        else
-                        {
-                            globaldefinitions.Period_Adaption = 1;
-                            globaldefinitions.Period_AdaptionR = 1;
-                        }
                         InterPolation.set_location_params();
-                        f525602_4s.fd[0, 525601] = 0f;
                         try
                         {
                             Chain_algorithms.Calculate();
+                            f525602_4s.fd[0, 525601] = 0f;
                         }
                         catch (Exception ex)
                         {
@@ -675,8 +674,7 @@ namespace telrolin
                     globaldefinitions.lokalProv = Conversions.ToShort(oleDbDataReader["lokaldb"]);
                     // The stored time-zone value is negated before use.
                     globaldefinitions.IZzoneProv = Conversions.ToSingle(Operators.NegateObject(oleDbDataReader["izzonedb"]));
-                    // Runs before the adaption flags are set for the current call, so it sees the
-                    // values left by the previous call or the initial values.
+                    // The adaption flags are those of the current call, set before this runs.
                     if (globaldefinitions.Period_Adaption == 0)
                     {
                         beginnPT = Conversions.ToShort(oleDbDataReader["tyearbeg"]);
@@ -716,6 +714,8 @@ namespace telrolin
             catch (Exception ex)
             {
                 ProjectData.SetProjectError(ex);
+                // Closing also ends the reader, so the database file is not left open.
+                oleDbConnection.Close();
                 string message = ex.Message;
                 // Rethrows with only the message text, so the original exception type and stack
                 // are lost to the caller.

@@ -92,6 +92,7 @@ namespace Tests.PublicCalls
             Assert.Equal(200, irradiation.Convert(4.8, IrradiationUnit.kWhd_m2, IrradiationUnit.Wh_m2), 6);
             Assert.Equal(17280, irradiation.Convert(200, IrradiationUnit.Wh_m2, IrradiationUnit.kJd_m2), 6);
             Assert.Equal(17.28, irradiation.Convert(4800, IrradiationUnit.Whd_m2, IrradiationUnit.MJ_m2), 3);
+            Assert.Equal(4.8, irradiation.Convert(200, IrradiationUnit.W_m2, IrradiationUnit.kWhd_m2), 6);
             Assert.Equal(100, temperature.Convert(212, Temperature.Fahrenheit, Temperature.Celsius), 6);
             Assert.Throws<KeyNotFoundException>(() => irradiation.Convert(1, (IrradiationUnit)42, IrradiationUnit.Wh_m2));
         }
@@ -104,6 +105,7 @@ namespace Tests.PublicCalls
             Assert.Equal(0, GeoHelper.StringToCoordinates("1315X"));
             Assert.Equal(999 + 999, GeoHelper.StringToCoordinates("5230"));
             Assert.Equal("13.30", GeoHelper.GetDecimalToGradString(13.5));
+            Assert.Equal("0.00", GeoHelper.GetDecimalToGradString(0));
             Assert.Equal("5230N", GeoHelper.DecimalToBreitengrad(52.5));
             Assert.Equal("0815W", GeoHelper.DecimalToLaengengrad(-8.25));
         }

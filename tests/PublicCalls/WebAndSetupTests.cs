@@ -102,8 +102,23 @@ namespace Tests.PublicCalls
             RegistryKey api = Registry.CurrentUser.CreateSubKey(@"Software\GardazoDalreRel\MeteoSynModul");
             api.DeleteValue("SelectedCountry", false);
             new ConfigurationHelper().TestTheApi();
+            // Mono hands an earlier handle no values once another handle of the key is closed.
+            api = Registry.CurrentUser.OpenSubKey(@"Software\GardazoDalreRel\MeteoSynModul");
             Assert.Equal("", api.GetValue("SelectedLocation"));
             Assert.Equal("DEU", api.GetValue("SelectedCountry"));
+        }
+
+        [Fact]
+        public void FileListsOfAMissingFolderStayEmptyAndSaySo()
+        {
+            var notices = new List<string>();
+            DomainEvents.Register<Notice>(n => notices.Add(n.Message));
+            string missing = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+            Assert.Empty(FileHelper.GetFilesRecursive(missing, "*.wbv"));
+            Assert.Empty(FileHelper.GetFiles(missing, "*.wbv"));
+            Assert.Equal(new[] { "Path not found", "Path not Found" }, notices);
+            DomainEvents.ClearCallbacks();
         }
 
         [Fact]

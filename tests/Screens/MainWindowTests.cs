@@ -80,6 +80,28 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void OkOnAStationWhoseFileCannotBeMadeConfirmsNothing()
+        {
+            QuareTix.MeteoSynModul.MeteoSynModul window = Start();
+            string before = ModuleSetup.ReadIni();
+            var station = new Location { Name = "Berlin-Tempelhof", Country = "DEU", WmoId = "10384", FileName = "", Lat = 52.47, Lon = 13.40, TZone = 1 };
+            DomainEvents.Raise(new LocationIsSelected { Location = station });
+            Application.DoEvents();
+
+            Field<Button>(window, "btnOK").PerformClick();
+            for (int wait = 0; wait < 600 && !Field<Form>(window, "_splash").IsDisposed; wait++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(50);
+            }
+            Application.DoEvents();
+
+            Assert.False(window.IsDisposed);
+            Assert.Equal(before, ModuleSetup.ReadIni());
+            window.Close();
+        }
+
+        [Fact]
         public void TheLastTabComesBackInTheNextStart()
         {
             RunProgramAndPressOk("tbList");

@@ -113,6 +113,25 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void NewMapTabShowsNoEarlierResultWhenASearchFails()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var presenter = MeteoIoC.Resolve<GMapPresenter>();
+            var shown = new List<MapApiLocation>();
+            EventHandler<MessageBusEventArgs<MapApiLocation>> keep = (s, e) => shown.Add(e.Message);
+            MessageBus<MapApiLocation>.Instance.MessageReceiver += keep;
+
+            presenter.PostalCodeSearch(new Country { wmo2 = "DE", wmo3 = "DEU" }, "101");
+            WaitFor(() => shown.Count > 0);
+            presenter.PostalCodeSearch(null, "101");
+            WaitFor(() => _notices.Contains("Postal code not found"));
+            MessageBus<MapApiLocation>.Instance.MessageReceiver -= keep;
+
+            Assert.Single(shown);
+            Assert.Contains("Postal code not found", _notices);
+        }
+
+        [Fact]
         public void ImportTabCopiesAndStoresFilesAndAnnouncesTheirCountry()
         {
             var presenter = MeteoIoC.Resolve<WbvImportPresenter>();
@@ -147,11 +166,7 @@ namespace Tests.Screens
             view.SetPostalCodeSearchResult(new List<ILocation> { new PostalCodeSearch().SearchLocationFor("DE", "79098") });
 
             Click(view, "btnOk_Click");
-            for (int wait = 0; wait < 600 && updated.Count == 0; wait++)
-            {
-                Application.DoEvents();
-                Thread.Sleep(100);
-            }
+            WaitFor(() => updated.Count > 0);
 
             Assert.Equal(new[] { "DEU" }, updated);
             var cities = MeteoIoC.Resolve<ICitiesModel>();
@@ -159,6 +174,20 @@ namespace Tests.Screens
             ILocation created = cities.Cities.Single(c => c.Name == "Freiburg im Breisgau");
             Assert.True(File.Exists(created.FileName));
             Assert.Equal(278, created.Alt);
+        }
+
+        [Fact]
+        public void NewLocationThatFailsBeforeItsFileIsMadeSaysSo()
+        {
+            SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+            var view = (InterpolationView)MeteoIoC.Resolve<CreateView>().Controls[0];
+            Find<ComboBox>(view, "cbCountries").SelectedValue = "DEU";
+            view.SetPostalCodeSearchResult(new List<ILocation> { new Location { Name = "Nowhere", Lat = 50, Lon = 10 } });
+
+            Click(view, "btnOk_Click");
+            WaitFor(() => _notices.Contains("The climate data could not be created."));
+
+            Assert.Contains("The climate data could not be created.", _notices);
         }
 
         [Fact]
@@ -205,6 +234,16 @@ namespace Tests.Screens
 
             Assert.Equal("Berlin", cities.SelectedLocationHolder.Name);
             Assert.False(cities.SelectedLocationsIsChanged);
+        }
+
+        /// <summary>Runs the message loop until the condition holds, at most a minute.</summary>
+        private static void WaitFor(Func<bool> condition)
+        {
+            for (int wait = 0; wait < 600 && !condition(); wait++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(100);
+            }
         }
 
         private static void Click(Control view, string handler)
