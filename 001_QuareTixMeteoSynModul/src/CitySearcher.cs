@@ -33,6 +33,10 @@ namespace QuareTix.MeteoSynModul
             {
                 return null;
             }
+            finally
+            {
+                client.Dispose();
+            }
         }
 
         private IList<ILocation> GetLocationsFromResult(CitySearchResult loc)
@@ -73,6 +77,10 @@ namespace QuareTix.MeteoSynModul
             catch (Exception)
             {
                 DomainEvents.Raise(new Notice(){Message = Resources.RS_WebserviceNotAvailable});
+            }
+            finally
+            {
+                client.Dispose();
             }
             // Called outside the try, so a failing handler is not called a second time.
             resultHandler.Invoke(location);

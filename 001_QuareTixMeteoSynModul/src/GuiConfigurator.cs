@@ -19,6 +19,11 @@ namespace QuareTix.MeteoSynModul
         /// </summary>
         private static GuiConfigurator _instance = null;
         private CultureInfo _culture;
+        // One font of each kind, shared by every styled control, so styling creates no new fonts.
+        private readonly Font _vesFont = new Font("Tahoma", 8);
+        private readonly Font _boldFont = new Font("Tahoma", 8, FontStyle.Bold);
+        private readonly Font _bigFont = new Font("Tahoma", 12, FontStyle.Bold);
+        private readonly Font _smallFont = new Font("Tahoma", 7);
 
         /// <summary>
         /// The public constructor allows more instances besides Instance.
@@ -57,9 +62,7 @@ namespace QuareTix.MeteoSynModul
         {
             get
             {
-                // Each read creates a new Font object, and the caller owns it.
-                var font = new Font("Tahoma", 8);
-                return font;
+                return _vesFont;
             }
         }
 
@@ -70,8 +73,7 @@ namespace QuareTix.MeteoSynModul
         {
             get
             {
-                var font = new Font("Tahoma", 8, FontStyle.Bold);
-                return font;
+                return _boldFont;
             }
         }
 
@@ -82,7 +84,7 @@ namespace QuareTix.MeteoSynModul
         {
             get
             {
-                return new Font("Tahoma", 12, FontStyle.Bold);
+                return _bigFont;
             }
         }
 
@@ -93,8 +95,7 @@ namespace QuareTix.MeteoSynModul
         {
             get
             {
-                var font = new Font("Tahoma", 7);
-                return font;
+                return _smallFont;
             }
         }
 

@@ -26,6 +26,7 @@ namespace QuareTix.MeteoSynModul
         private ICountryModel _cm;
         private GMapPresenter _gMapPresenter;
         private string _helpId;
+        private Form _helpForm;
         private ListPresenter _listPresenter;
         private MapPresenter _map;
         private IMeteoSynApi _meteoSynApi;
@@ -609,11 +610,14 @@ namespace QuareTix.MeteoSynModul
                                             Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
 
             regValue = Path.Combine(regKey, regValue);
-            //Creates a "dummy" form. It can be any form.
-            var tempFrm = new Form();
-            tempFrm.CreateControl();
+            //Creates a "dummy" form once and keeps it for every later call. It can be any form.
+            if (_helpForm == null)
+            {
+                _helpForm = new Form();
+                _helpForm.CreateControl();
+            }
                 //Initializes the creation of the window of the control, without (show it)
-            Help.ShowHelp(tempFrm, regValue, HelpNavigator.TopicId, id);
+            Help.ShowHelp(_helpForm, regValue, HelpNavigator.TopicId, id);
         }
 
         private void btnHelp_Click(object sender, EventArgs e)
@@ -644,6 +648,10 @@ namespace QuareTix.MeteoSynModul
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing && (_helpForm != null))
+            {
+                _helpForm.Dispose();
             }
             base.Dispose(disposing);
         }

@@ -35,6 +35,10 @@ namespace QuareTix.MeteoSynModul
            {
                DomainEvents.Raise(new Notice(){Message = Properties.Resources.RS_WebserviceNotAvailable});
            }    
+           finally
+           {
+               client.Dispose();
+           }
            // Called outside the try, so a failing handler is not called a second time.
            resultHandler.Invoke(location);
        }
@@ -62,6 +66,10 @@ namespace QuareTix.MeteoSynModul
                DomainEvents.Raise(new Notice { Message = Properties.Resources.RS_WebserviceNotAvailable });
                return null;
            }
+           finally
+           {
+               client.Dispose();
+           }
        }
 
         public Location SearchLocationFor(string country, string plz)
@@ -80,6 +88,10 @@ namespace QuareTix.MeteoSynModul
             {
                 DomainEvents.Raise(new Notice() { Message = Properties.Resources.RS_WebserviceNotAvailable });
                 return null;
+            }
+            finally
+            {
+                client.Dispose();
             }
         }
 

@@ -79,7 +79,7 @@ namespace QuareTix.MeteoSynModul.UIFramework
         private void ClickAction(object sender, EventArgs e)
         {
             
-            SetGuiValuesToModel();
+            if (!SetGuiValuesToModel()) return;
             var b = sender as Button; 
             string name = b.Name;
             MethodInfo mi = Model.GetType().GetMethod(name);
@@ -89,8 +89,9 @@ namespace QuareTix.MeteoSynModul.UIFramework
             }
         }
 
-        private void SetGuiValuesToModel()
+        private bool SetGuiValuesToModel()
         {
+            bool parsed = true;
             PropertyInfo[] props = Model.GetType().GetProperties();
             foreach (var item in props)
             {
@@ -135,15 +136,21 @@ namespace QuareTix.MeteoSynModul.UIFramework
                             }
 
                         }
+                        catch (Exception ex) when (ex is FormatException || ex is OverflowException)
+                        {
+                            // A number that does not parse is shown, and the button's model method
+                            // does not run with the old value.
+                            MessageBox.Show(this, ex.Message);
+                            parsed = false;
+                        }
                         catch (Exception ex)
                         {
-                            // Parse failures are only written to the console and the property
-                            // keeps its old value.
                             Console.WriteLine(ex);
                         }
                     }
                 }
             }
+            return parsed;
         }
 
         /// <summary>
