@@ -102,6 +102,19 @@ namespace Tests.Screens
         }
 
         [Fact]
+        public void F1IsTakenForTheHelpAndOtherKeysPassOn()
+        {
+            QuareTix.MeteoSynModul.MeteoSynModul window = Start();
+            Message f1 = Message.Create(window.Handle, 0x100, (IntPtr)0x70, IntPtr.Zero);
+            Message other = Message.Create(window.Handle, 0x100, (IntPtr)0x41, IntPtr.Zero);
+
+            Assert.True(window.PreFilterMessage(ref f1));
+            Assert.False(window.PreFilterMessage(ref other));
+            Field<Button>(window, "btnHelp").PerformClick();
+            window.Close();
+        }
+
+        [Fact]
         public void TheLastTabComesBackInTheNextStart()
         {
             RunProgramAndPressOk("tbList");
