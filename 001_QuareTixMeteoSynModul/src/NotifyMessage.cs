@@ -3,11 +3,11 @@ namespace QuareTix.MeteoSynModul
     /// <summary>
     /// Immutable holder: the content is fixed at construction.
     /// </summary>
-    public class _NotifyMessage
+    public class NotifyMessage
     {
         private readonly string _content;
 
-        public _NotifyMessage(string lastContent)
+        public NotifyMessage(string lastContent)
         {
             _content = lastContent;
         }

@@ -5,7 +5,7 @@ namespace QuareTix.MeteoSynModul
     /// <summary>
     /// Plain mapped entity; properties are virtual so NHibernate can proxy them.
     /// </summary>
-    public class _City : _ICity
+    public class City : ICity
     {
         private Guid _id;
         private String _iso2;

@@ -4,7 +4,7 @@ namespace QuareTix.MeteoSynModul
     /// <summary>
     /// Minimal named point with latitude and longitude.
     /// </summary>
-    public interface _ICity
+    public interface ICity
     {
         string Name { get; set; }
         double Lat { get;set; }
