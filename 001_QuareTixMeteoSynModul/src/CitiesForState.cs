@@ -10,14 +10,14 @@ namespace QuareTix.MeteoSynModul
     {
         public CitiesForState(List<ILocation> cities, string state)
         {
-            string _state = state.ToUpper();
-            foreach (ILocation _location in cities)
+            string upperState = state.ToUpper();
+            foreach (ILocation location in cities)
             {
-                if (_location.State != null)
+                if (location.State != null)
                 {
-                    if (_location.State.ToUpper().Equals(_state))
+                    if (location.State.ToUpper().Equals(upperState))
                     {
-                        this.Add(_location);
+                        this.Add(location);
                     }
                 }
             }

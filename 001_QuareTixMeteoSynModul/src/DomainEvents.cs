@@ -35,11 +35,11 @@ namespace QuareTix.MeteoSynModul {
         public static void Raise<T>(T args) where T : IDomainEvent {
 
             // Container handlers always run before the registered callbacks.
-            var Handlers = MeteoIoC.ResolveAll<Handles<T>>();
+            var handlers = MeteoIoC.ResolveAll<Handles<T>>();
             // Pull out all the components of type handles that T name.
 
             // And actually handle a single domain event.
-            foreach (var handler in Handlers)
+            foreach (var handler in handlers)
                 handler.Handle(args);
 
             // For all the actions registered with this domain event.

@@ -165,7 +165,7 @@ namespace QuareTix.MeteoSynModul
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnPlzSearch_Click(object sender, EventArgs e)
         {
             PostalCodeSearch();
         }
@@ -314,7 +314,7 @@ namespace QuareTix.MeteoSynModul
             _presenter.ViewIsEntered();
         }
 
-        private void textBox1_KeyDown(object sender, KeyEventArgs e)
+        private void tbPlzSearch_KeyDown(object sender, KeyEventArgs e)
         {
             if(e.KeyCode == Keys.Return)
                 PostalCodeSearch();
@@ -548,7 +548,7 @@ namespace QuareTix.MeteoSynModul
             // 
             resources.ApplyResources(this.tbPlzSearch, "tbPlzSearch");
             this.tbPlzSearch.Name = "tbPlzSearch";
-            this.tbPlzSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
+            this.tbPlzSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbPlzSearch_KeyDown);
             // 
             // btnPlzSearch
             // 
@@ -556,7 +556,7 @@ namespace QuareTix.MeteoSynModul
             resources.ApplyResources(this.btnPlzSearch, "btnPlzSearch");
             this.btnPlzSearch.Name = "btnPlzSearch";
             this.btnPlzSearch.UseVisualStyleBackColor = true;
-            this.btnPlzSearch.Click += new System.EventHandler(this.button1_Click);
+            this.btnPlzSearch.Click += new System.EventHandler(this.btnPlzSearch_Click);
             // 
             // cbStates
             // 

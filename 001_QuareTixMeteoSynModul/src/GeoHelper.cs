@@ -86,11 +86,11 @@ namespace QuareTix.MeteoSynModul
             double grad = Math.Abs(Math.Floor(geo));
             double min = (geo - Math.Floor(geo))*0.6;
 
-            string zws = Math.Floor(min * 100).ToString();
-            string zwSeven = min < 0.1 ? "0": String.Empty;
-           string sev = grad < 10 ? "0" : String.Empty;
+            string minutes = Math.Floor(min * 100).ToString();
+            string minutesPadding = min < 0.1 ? "0": String.Empty;
+           string degreesPadding = grad < 10 ? "0" : String.Empty;
 
-            string str = sev +grad + zwSeven + zws;
+            string str = degreesPadding +grad + minutesPadding + minutes;
 
             return str;
         }

@@ -39,9 +39,9 @@ namespace QuareTix.MeteoSynModul
 			var proxifiedWebClient = new ProxyfiedWebClient();
 			var uri = string.Format("http://ws.geonames.net/countryInfoJSON?" + "formatted=true&lang=en&country={0}&style=full" + "&username=GEONAMES_USERNAME", iso2);
 			var json = proxifiedWebClient.DownloadString(uri);
-			var timezone = JsonConvert.DeserializeObject<CountryBoundingBoxSearchResult>(json);
+			var searchResult = JsonConvert.DeserializeObject<CountryBoundingBoxSearchResult>(json);
 			
-			return timezone.CountryBoundings;
+			return searchResult.CountryBoundings;
         }
 
 		public CountryBoundingBox[] GetBoxForCountry(string iso2) 

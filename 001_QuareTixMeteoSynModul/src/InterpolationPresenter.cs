@@ -79,9 +79,9 @@ namespace QuareTix.MeteoSynModul
                 // before its first ReportProgress.
                 Thread.CurrentThread.CurrentUICulture = culture;
             }
-            catch (Exception fuck)
+            catch (Exception ex)
             {
-                log.Debug(fuck);
+                log.Debug(ex);
             }
             log.Debug(culture);
             // A thread's name can be set only once, and pool threads are reused, so the name is
@@ -119,22 +119,22 @@ namespace QuareTix.MeteoSynModul
             {
                 log.Debug("resolve wbvreator");
                 IWbvCreator wbvCreator = MeteoIoC.Resolve<IWbvCreator>();
-                string foo = wbvCreator.CreateWbvAndCorrectTZone(loc);
+                string wbvFile = wbvCreator.CreateWbvAndCorrectTZone(loc);
                 // An empty path counts as failure, so it goes through the same catch as the other
                 // errors.
-                if (String.IsNullOrEmpty(foo)) throw new Exception();
+                if (String.IsNullOrEmpty(wbvFile)) throw new Exception();
 
-                var location = new WbvLocationModel();
+                var locationModel = new WbvLocationModel();
 
                 backgroundWorker.ReportProgress(80,Resources.InterpolationPresenter_CreateWbvInBackground_Moving_WBV);
-                location.ImportWbv(foo);
+                locationModel.ImportWbv(wbvFile);
 
                 var wbvHeaderReader = new WbvHeaderReader();
-                var wbvHeader = wbvHeaderReader.GetHeader(foo);
+                var wbvHeader = wbvHeaderReader.GetHeader(wbvFile);
                 // The new location is built from the header of the file just written, so the
                 // country, name and coordinates match that file.
                 _newLocation = WbvLocationMapper.WbvToLocation(wbvHeader);
-                _newLocation.FileName = foo;
+                _newLocation.FileName = wbvFile;
 
 				CountryModel.SetSelectedCountryHolder(loc.Country);
             }

@@ -190,7 +190,7 @@ namespace QuareTix.MeteoSynModul
             _presenter.ViewIsEntered();
         }
 
-        private void ultraGrid1_ClickCell(object sender, ClickCellEventArgs e)
+        private void LocationsGrid_ClickCell(object sender, ClickCellEventArgs e)
         {
             RowIsSelected(e);    
 
@@ -567,7 +567,7 @@ namespace QuareTix.MeteoSynModul
             this.LocationsGrid.TextRenderingMode = Infragistics.Win.TextRenderingMode.GDI;
             this.LocationsGrid.InitializeLayout += new Infragistics.Win.UltraWinGrid.InitializeLayoutEventHandler(this.LocationsGrid_InitializeLayout);
             this.LocationsGrid.InitializeRow += new Infragistics.Win.UltraWinGrid.InitializeRowEventHandler(this.LocationsGrid_InitializeRow);
-            this.LocationsGrid.ClickCell += new Infragistics.Win.UltraWinGrid.ClickCellEventHandler(this.ultraGrid1_ClickCell);
+            this.LocationsGrid.ClickCell += new Infragistics.Win.UltraWinGrid.ClickCellEventHandler(this.LocationsGrid_ClickCell);
             this.LocationsGrid.DoubleClickCell += new Infragistics.Win.UltraWinGrid.DoubleClickCellEventHandler(this.LocationsGrid_DoubleClickCell);
             this.LocationsGrid.MouseDown += new System.Windows.Forms.MouseEventHandler(this.LocationsGrid_MouseDown);
             this.LocationsGrid.MouseUp += new System.Windows.Forms.MouseEventHandler(this.LocationsGrid_MouseUp);

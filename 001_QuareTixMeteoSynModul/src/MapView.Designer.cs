@@ -127,7 +127,7 @@ namespace QuareTix.MeteoSynModul
             // 
             resources.ApplyResources(this.tbPlzSearch, "tbPlzSearch");
             this.tbPlzSearch.Name = "tbPlzSearch";
-            this.tbPlzSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.textBox1_KeyDown);
+            this.tbPlzSearch.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbPlzSearch_KeyDown);
             // 
             // btnPlzSearch
             // 
@@ -135,7 +135,7 @@ namespace QuareTix.MeteoSynModul
             resources.ApplyResources(this.btnPlzSearch, "btnPlzSearch");
             this.btnPlzSearch.Name = "btnPlzSearch";
             this.btnPlzSearch.UseVisualStyleBackColor = true;
-            this.btnPlzSearch.Click += new System.EventHandler(this.button1_Click);
+            this.btnPlzSearch.Click += new System.EventHandler(this.btnPlzSearch_Click);
             // 
             // cbStates
             // 

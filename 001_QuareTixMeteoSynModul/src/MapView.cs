@@ -132,7 +132,7 @@ namespace QuareTix.MeteoSynModul
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnPlzSearch_Click(object sender, EventArgs e)
         {
             PostalCodeSearch();
         }
@@ -318,7 +318,7 @@ namespace QuareTix.MeteoSynModul
             _presenter.ViewIsEntered();
         }
 
-        private void textBox1_KeyDown(object sender, KeyEventArgs e)
+        private void tbPlzSearch_KeyDown(object sender, KeyEventArgs e)
         {
             if (e.KeyCode == Keys.Return)
             {

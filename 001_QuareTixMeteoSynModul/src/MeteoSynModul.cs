@@ -603,13 +603,13 @@ namespace QuareTix.MeteoSynModul
         private void ShowContextHelp(string id)
         {
             //Get the path of the .chm file
-            string regKey = Path.GetDirectoryName(Application.ExecutablePath);
+            string exeFolder = Path.GetDirectoryName(Application.ExecutablePath);
             // The help file is chosen by two-letter language. For culture "de" this gives
             // help\MeteoSyn_de.chm beside the executable.
-            string regValue = string.Format("help\\MeteoSyn_{0}.chm",
+            string helpFile = string.Format("help\\MeteoSyn_{0}.chm",
                                             Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName);
 
-            regValue = Path.Combine(regKey, regValue);
+            helpFile = Path.Combine(exeFolder, helpFile);
             //Creates a "dummy" form once and keeps it for every later call. It can be any form.
             if (_helpForm == null)
             {
@@ -617,7 +617,7 @@ namespace QuareTix.MeteoSynModul
                 _helpForm.CreateControl();
             }
                 //Initializes the creation of the window of the control, without (show it)
-            Help.ShowHelp(_helpForm, regValue, HelpNavigator.TopicId, id);
+            Help.ShowHelp(_helpForm, helpFile, HelpNavigator.TopicId, id);
         }
 
         private void btnHelp_Click(object sender, EventArgs e)
@@ -625,7 +625,7 @@ namespace QuareTix.MeteoSynModul
             ShowContextHelp();
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnShowLogFile_Click(object sender, EventArgs e)
         {
             string path =
                 Path.Combine(
@@ -726,7 +726,7 @@ namespace QuareTix.MeteoSynModul
             resources.ApplyResources(this.btnShowLogFile, "btnShowLogFile");
             this.btnShowLogFile.Name = "btnShowLogFile";
             this.btnShowLogFile.UseVisualStyleBackColor = true;
-            this.btnShowLogFile.Click += this.button1_Click;
+            this.btnShowLogFile.Click += this.btnShowLogFile_Click;
             // 
             // groupBox1
             // 

@@ -6,7 +6,6 @@ using QuareTix.Common;
 
 namespace QuareTix.MeteoSynModul
 {
-    #region -----IGeneratingDiscipline-----
     /// <summary>
     /// Runs an end-to-end check: counts cities, saves a random location, counts again, writes and
     /// reads back a weather file, and records the results.
@@ -41,27 +40,26 @@ namespace QuareTix.MeteoSynModul
             var file = wbvCreator.CreateWbv(loc);
             res.File = file;
             res.FileExists = File.Exists(file);
-            var l= new Location();
             // The header is read before the file is deleted, so the written coordinates can be
             // compared with 53 and 13.
-            var l2 = new WbvHeaderReader(file);
+            var header = new WbvHeaderReader(file);
             File.Delete(file);
             res.loc = new Location();
-            res.loc.Lat = l2.Lat;
-            res.loc.Lon = l2.Lon;
+            res.loc.Lat = header.Lat;
+            res.loc.Lon = header.Lon;
             Write(res);
             return res;
         }
         private void Write(SmokeRings smokeRings)
         {
             // Results go beside the assembly as XML, replacing any earlier run's file.
-            string del = Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(SmokeRings)).Location),"smokerings.txt");
+            string resultFile = Path.Combine(Path.GetDirectoryName(Assembly.GetAssembly(typeof(SmokeRings)).Location),"smokerings.txt");
             //Datei überschreiben, wenn vorhanden 
 
              XmlSerializer serializer = new XmlSerializer(smokeRings.GetType());
              var sw = new StringWriter();
              serializer.Serialize(sw, smokeRings);
-             File.WriteAllText(del, sw.ToString());
+             File.WriteAllText(resultFile, sw.ToString());
         }
     }
     public class SmokeRings
@@ -72,7 +70,6 @@ namespace QuareTix.MeteoSynModul
         public string File;
         public bool FileExists;
     }
-    #endregion
 
 
 

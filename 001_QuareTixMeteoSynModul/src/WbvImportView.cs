@@ -150,7 +150,7 @@ namespace QuareTix.MeteoSynModul
 	/// <summary>
 	/// Open Meteonorm Linkt when clicking on copyright text.
 	/// </summary>
-	private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+	private void MeteonormCopyRight_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 	{
 	    _presenter.OpenMeteonormLink();
 	}
@@ -297,7 +297,7 @@ namespace QuareTix.MeteoSynModul
 	    resources.ApplyResources(MeteonormCopyRight, "MeteonormCopyRight");
 	    MeteonormCopyRight.Name = "MeteonormCopyRight";
 	    MeteonormCopyRight.TabStop = true;
-	    MeteonormCopyRight.LinkClicked += new LinkLabelLinkClickedEventHandler(linkLabel1_LinkClicked);
+	    MeteonormCopyRight.LinkClicked += new LinkLabelLinkClickedEventHandler(MeteonormCopyRight_LinkClicked);
 	    // 
 	    // btnChangeWbvPath
 	    // 
