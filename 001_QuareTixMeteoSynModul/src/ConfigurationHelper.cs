@@ -117,12 +117,6 @@ namespace QuareTix.MeteoSynModul
             helper.IniWriteValue("MeteoSyn", "DBPath", dbPath);
         }
 
-        public static void SetDbPath2(string dbPath)
-        {
-            IniFileHelper helper = GetIniFileHelper();
-            helper.IniWriteValue("MeteoSyn", "DBPath", dbPath);
-        }
-
         public void WriteMessageToConsole(string msg)
         {
             Console.WriteLine(msg);

@@ -77,7 +77,7 @@ namespace QuareTix.MeteoSynModul
                    {
                        File.Copy(Path.Combine(directory, _meteosynmodul2Sdf), Path.Combine(meteosynmodulPath, _meteosynmodulSdf), true);
                        File.Copy(Path.Combine(directory, _meteosynmodul2Sdf), Path.Combine(meteosynmodulPath, @"_new2"), true);
-                       ConfigurationHelper.SetDbPath2(Path.Combine(meteosynmodulPath, _meteosynmodul2Sdf));
+                       ConfigurationHelper.SetDbPath(Path.Combine(meteosynmodulPath, _meteosynmodul2Sdf));
                    }
                }                
             }
