@@ -91,7 +91,6 @@ namespace QuareTix.MeteoSynModul
             CitySearchResult loc = JsonConvert.DeserializeObject<CitySearchResult>(e.Result);
             if (loc.geonames.Length > 0)
             {
-                Location result = loc.location;
                 MessageBus<CitySearchResult>.Instance.SendMessage(this, loc);
             }
         }

@@ -33,7 +33,7 @@ namespace QuareTix.MeteoSynModul
                 posibilities.TryGetValue(coordinate.Substring(4,1), out vorzeichen);
             }
 
-            return (double)vorzeichen * (grad +result); 
+            return vorzeichen * (grad +result); 
         }
 
         /// <summary>
@@ -90,9 +90,7 @@ namespace QuareTix.MeteoSynModul
             string minutesPadding = min < 0.1 ? "0": String.Empty;
            string degreesPadding = grad < 10 ? "0" : String.Empty;
 
-            string str = degreesPadding +grad + minutesPadding + minutes;
-
-            return str;
+            return degreesPadding +grad + minutesPadding + minutes;
         }
     }
 }

@@ -1,8 +1,3 @@
-#region
-
-
-#endregion
-
 namespace QuareTix.MeteoSynModul
 {
     /// <summary>

@@ -50,7 +50,7 @@ namespace QuareTix.MeteoSynModul
             // including the terminating null.
             StringBuilder temp = new StringBuilder(255);
             // the value is assigned to "temp": StringBuilder temp).
-            int i = GetPrivateProfileString(section, key, String.Empty, temp, 255, path);
+            GetPrivateProfileString(section, key, String.Empty, temp, 255, path);
             return temp.ToString();
         }
 
@@ -61,7 +61,7 @@ namespace QuareTix.MeteoSynModul
         {
             StringBuilder temp = new StringBuilder(255);
             // the value is assigned to "temp": StringBuilder temp).
-            int i = GetPrivateProfileString(section, key, def, temp, 255, path);
+            GetPrivateProfileString(section, key, def, temp, 255, path);
             return temp.ToString();
         }
 

@@ -14,13 +14,10 @@ namespace QuareTix.MeteoSynModul
 				
 		public MeteoTestHours(MeteonormHours meteo) 
 		{
-            
-		    var G = 0.0;
 			for (int i=0; i<8760;i++)
 			{
                 // Rounded in the same way as MeteonormHours.G.
-                Gh[i] = System.Math.Round(meteo.hours.fd[0, i] * 1, System.MidpointRounding.AwayFromZero);
-		        G += Gh[i];
+                Gh[i] = System.Math.Round(meteo.hours.fd[0, i], System.MidpointRounding.AwayFromZero);
 				Ta[i] = meteo.hours.fd[1, i];
 				FF[i] = meteo.hours.fd[2, i];
 				RH[i] = meteo.hours.fd[3, i];

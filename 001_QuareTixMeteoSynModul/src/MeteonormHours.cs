@@ -58,7 +58,7 @@ namespace QuareTix.MeteoSynModul
         /// </summary>
         public double G(int i )
         {
-            return System.Math.Round(hours.fd[0, i] * 1, System.MidpointRounding.AwayFromZero);
+            return System.Math.Round(hours.fd[0, i], System.MidpointRounding.AwayFromZero);
         }
 
         public double T(int i)

@@ -103,7 +103,6 @@ namespace QuareTix.MeteoSynModul
            PostalCodeSearchResult result = JsonConvert.DeserializeObject<PostalCodeSearchResult>(e.Result);
            if (result.postalCodes.Length > 0)
            {
-               Location loc = result.location;
                MessageBus<PostalCodeSearchResult>.Instance.SendMessage(this, result);
            }
        }

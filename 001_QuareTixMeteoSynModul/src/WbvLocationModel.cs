@@ -175,19 +175,17 @@ namespace QuareTix.MeteoSynModul
 		        var newLocations = (List<Location>)UnitOfWork.CurrentSession.CreateCriteria(typeof(Location)).Add(Restrictions.IsNotNull("WmoId")).List<Location>();
                 foreach (var location in newLocations)
 		        {
-		           Location loc = location;
-                   if (!string.IsNullOrEmpty(loc.FileName)&!File.Exists(loc.FileName))
+                   if (!string.IsNullOrEmpty(location.FileName)&!File.Exists(location.FileName))
                     {
-                        loc.FileName = "";
-                        rep.Update(loc);
+                        location.FileName = "";
+                        rep.Update(location);
                     }                   
 		        }
 		        // Every location without a WmoId is deleted and rebuilt from the files below.
 		        var deleteLocations = (List<Location>)UnitOfWork.CurrentSession.CreateCriteria(typeof(Location)).Add(Restrictions.IsNull("WmoId")).List<Location>();
                 foreach (var location in deleteLocations)
                 {
-                   Location loc = location;
-                   rep.Delete(loc);
+                   rep.Delete(location);
                 }
 		     
 		        var file = "";
