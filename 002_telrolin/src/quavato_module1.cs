@@ -28,11 +28,10 @@ namespace telrolin
         /// </summary>
         public static quavato_class1.f8762_4s get_meteo_h(string ID, string name, float lat, float lon, float alt, float tzone, short lage, short beginnP, short endP, quavato_class1.impdata Impdata, string datapath)
         {
-            quavato_class1.f8762_4s result = default(quavato_class1.f8762_4s);
-            quavato_class1.f8762_4s f8762_4s = default(quavato_class1.f8762_4s);
+            quavato_class1.f8762_4s hours = default(quavato_class1.f8762_4s);
             try
             {
-                f8762_4s.Initialize();
+                hours.Initialize();
                 long row = 0L;
                 checked
                 {
@@ -43,7 +42,7 @@ namespace telrolin
                         {
                             // Prefill with -999 so any slot the calculation never reaches reads as
                             // missing, not zero.
-                            f8762_4s.fd[(int)row, (int)col] = -999f;
+                            hours.fd[(int)row, (int)col] = -999f;
                             col += 1L;
                         }
                         while (col <= 8761L);
@@ -56,8 +55,7 @@ namespace telrolin
                     if (!File.Exists(globaldefinitions.datadir + "dat2005pwv.mdb"))
                     {
                         // Code 12 means the data file is missing; every other slot stays -999.
-                        f8762_4s.fd[0, 8761] = 12f;
-                        result = f8762_4s;
+                        hours.fd[0, 8761] = 12f;
                     }
                     else
                     {
@@ -70,7 +68,7 @@ namespace telrolin
                         globaldefinitions.longitude = lon;
                         globaldefinitions.altitude = alt;
                         // A time zone below -12 asks for one derived from the coordinates instead.
-                        if (tzone >= (float)-12)
+                        if (tzone >= -12f)
                         {
                             globaldefinitions.IZzoneProv = tzone;
                         }
@@ -108,11 +106,11 @@ namespace telrolin
                             {
                                 // Irradiance is used only if all twelve months are positive; one
                                 // zero or negative month discards the whole row.
-                                if (Impdata.fd[0, (int)month] <= 0f)
+                                if (Impdata.fd[0, month] <= 0f)
                                 {
                                     globaldefinitions.imp_gh = false;
                                 }
-                                month = (short)unchecked(month + 1);
+                                month += 1;
                             }
                             while (month <= 11);
                             if (globaldefinitions.imp_gh)
@@ -121,8 +119,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.ghi[(int)month] = Impdata.fd[0, (int)month];
-                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[(int)month];
+                                    globaldefinitions.ghi[month] = Impdata.fd[0, month];
+                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -144,8 +142,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.tti[(int)month] = Impdata.fd[1, (int)month];
-                                    globaldefinitions.tti[12] += globaldefinitions.tti[(int)month];
+                                    globaldefinitions.tti[month] = Impdata.fd[1, month];
+                                    globaldefinitions.tti[12] += globaldefinitions.tti[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -157,11 +155,11 @@ namespace telrolin
                             {
                                 // Wind speed follows the same all-months-positive rule as
                                 // irradiance.
-                                if (Impdata.fd[2, (int)month] <= 0f)
+                                if (Impdata.fd[2, month] <= 0f)
                                 {
                                     globaldefinitions.imp_ff = false;
                                 }
-                                month = (short)unchecked(month + 1);
+                                month += 1;
                             }
                             while (month <= 11);
                             if (globaldefinitions.imp_ff)
@@ -170,8 +168,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.ffi[(int)month] = Impdata.fd[2, (int)month];
-                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[(int)month];
+                                    globaldefinitions.ffi[month] = Impdata.fd[2, month];
+                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -190,8 +188,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.tdi[(int)month] = Impdata.fd[3, (int)month];
-                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[(int)month];
+                                    globaldefinitions.tdi[month] = Impdata.fd[3, month];
+                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -210,18 +208,15 @@ namespace telrolin
                         {
                             Chain_algorithms.Calculate();
                             // Success is reported as 0 only once the calculation has returned.
-                            f8762_4s.fd[0, 8761] = 0f;
+                            hours.fd[0, 8761] = 0f;
                         }
                         catch (Exception ex)
                         {
-                            ProjectData.SetProjectError(ex);
-                            Exception calcError = ex;
                             // A failing calculation is expected to carry a numeric code as its
                             // message; a non-numeric message throws here and the outer catch
                             // returns the buffer with the -999 status of the prefill. After a
                             // failure the loop below still copies whatever the global arrays hold.
-                            f8762_4s.fd[0, 8761] = Conversions.ToSingle(Conversion.Fix(calcError.Message));
-                            ProjectData.ClearProjectError();
+                            hours.fd[0, 8761] = Conversions.ToSingle(Conversion.Fix(ex.Message));
                         }
                         // Starts at -1 because it is incremented before each write; 365 days times
                         // 24 hours ends at 8759.
@@ -239,32 +234,32 @@ namespace telrolin
                                 {
                                     // Day of year is the day of month plus the month offset taken
                                     // from tnr for this year's leap flag in sy.
-                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, (int)globaldefinitions.sy[monthIndex + 1]]);
+                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, globaldefinitions.sy[monthIndex + 1]]);
                                     globaldefinitions.hi = 0;
                                     do
                                     {
                                         index += 1L;
-                                        f8762_4s.fd[0, (int)index] = globaldefinitions.Gh[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                        f8762_4s.fd[1, (int)index] = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                        f8762_4s.fd[2, (int)index] = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                        f8762_4s.fd[3, (int)index] = globaldefinitions.rh[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                        globaldefinitions.hi = (short)unchecked(globaldefinitions.hi + 1);
+                                        hours.fd[0, (int)index] = globaldefinitions.Gh[globaldefinitions.dofy, globaldefinitions.hi];
+                                        hours.fd[1, (int)index] = globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi];
+                                        hours.fd[2, (int)index] = globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi];
+                                        hours.fd[3, (int)index] = globaldefinitions.rh[globaldefinitions.dofy, globaldefinitions.hi];
+                                        globaldefinitions.hi += 1;
                                     }
                                     while (globaldefinitions.hi <= 23);
-                                    globaldefinitions.dofm = (short)unchecked(globaldefinitions.dofm + 1);
+                                    globaldefinitions.dofm += 1;
                                 }
                             }
-                            monthIndex = (short)unchecked(monthIndex + 1);
+                            monthIndex += 1;
                         }
                         while (monthIndex <= 11);
                         // Trailer column 8760 holds the source periods: rows 0 and 1 give
                         // temperature begin and end, rows 2 and 3 irradiance begin and end.
                         if (globaldefinitions.STyp == 3)
                         {
-                            f8762_4s.fd[0, 8760] = beginnPT;
-                            f8762_4s.fd[1, 8760] = endPT;
-                            f8762_4s.fd[2, 8760] = beginnPG;
-                            f8762_4s.fd[3, 8760] = endPG;
+                            hours.fd[0, 8760] = beginnPT;
+                            hours.fd[1, 8760] = endPT;
+                            hours.fd[2, 8760] = beginnPG;
+                            hours.fd[3, 8760] = endPG;
                         }
                         else if (globaldefinitions.STyp == 5)
                         {
@@ -272,44 +267,41 @@ namespace telrolin
                             // chosen above.
                             if (globaldefinitions.Period_Adaption == 0)
                             {
-                                f8762_4s.fd[0, 8760] = 1961f;
-                                f8762_4s.fd[1, 8760] = 1990f;
-                                f8762_4s.fd[2, 8760] = 1961f;
-                                f8762_4s.fd[3, 8760] = 1990f;
+                                hours.fd[0, 8760] = 1961f;
+                                hours.fd[1, 8760] = 1990f;
+                                hours.fd[2, 8760] = 1961f;
+                                hours.fd[3, 8760] = 1990f;
                             }
                             else
                             {
-                                f8762_4s.fd[0, 8760] = 1996f;
-                                f8762_4s.fd[1, 8760] = 2005f;
-                                f8762_4s.fd[2, 8760] = 1980f;
-                                f8762_4s.fd[3, 8760] = 2000f;
+                                hours.fd[0, 8760] = 1996f;
+                                hours.fd[1, 8760] = 2005f;
+                                hours.fd[2, 8760] = 1980f;
+                                hours.fd[3, 8760] = 2000f;
                             }
                         }
                         else
                         {
                             // Imported means report the period the caller supplied for both
                             // parameters.
-                            f8762_4s.fd[0, 8760] = (float)beginnP;
-                            f8762_4s.fd[1, 8760] = (float)endP;
-                            f8762_4s.fd[2, 8760] = (float)beginnP;
-                            f8762_4s.fd[3, 8760] = (float)endP;
+                            hours.fd[0, 8760] = beginnP;
+                            hours.fd[1, 8760] = endP;
+                            hours.fd[2, 8760] = beginnP;
+                            hours.fd[3, 8760] = endP;
                         }
                         // Annual means of the imported irradiance, temperature and wind rows;
                         // without usable imports these are whatever the globals still held.
-                        f8762_4s.fd[1, 8761] = globaldefinitions.ghi[12];
-                        f8762_4s.fd[2, 8761] = globaldefinitions.tti[12];
-                        f8762_4s.fd[3, 8761] = globaldefinitions.ffi[12];
-                        result = f8762_4s;
+                        hours.fd[1, 8761] = globaldefinitions.ghi[12];
+                        hours.fd[2, 8761] = globaldefinitions.tti[12];
+                        hours.fd[3, 8761] = globaldefinitions.ffi[12];
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(ex3);
-                result = f8762_4s;
-                ProjectData.ClearProjectError();
+                // The buffer goes back as far as it was filled.
             }
-            return result;
+            return hours;
         }
         /// <summary>
         /// Minute counterpart of get_meteo_h with the same inputs, status codes and trailer layout,
@@ -317,11 +309,10 @@ namespace telrolin
         /// </summary>
         public static quavato_class1.f525602_4s get_meteo_min(string ID, string name, float lat, float lon, float alt, float tzone, short lage, short beginnP, short endP, quavato_class1.impdata Impdata, string datapath)
         {
-            quavato_class1.f525602_4s result = default(quavato_class1.f525602_4s);
-            quavato_class1.f525602_4s f525602_4s = default(quavato_class1.f525602_4s);
+            quavato_class1.f525602_4s minutes = default(quavato_class1.f525602_4s);
             try
             {
-                f525602_4s.Initialize();
+                minutes.Initialize();
                 long row = 0L;
                 checked
                 {
@@ -330,7 +321,7 @@ namespace telrolin
                         long col = 0L;
                         do
                         {
-                            f525602_4s.fd[(int)row, (int)col] = -999f;
+                            minutes.fd[(int)row, (int)col] = -999f;
                             col += 1L;
                         }
                         while (col <= 525601L);
@@ -341,8 +332,7 @@ namespace telrolin
                     globaldefinitions.outputdir = globaldefinitions.datadir;
                     if (!File.Exists(globaldefinitions.datadir + "dat2005pwv.mdb"))
                     {
-                        f525602_4s.fd[0, 525601] = 12f;
-                        result = f525602_4s;
+                        minutes.fd[0, 525601] = 12f;
                     }
                     else
                     {
@@ -352,7 +342,7 @@ namespace telrolin
                         globaldefinitions.latitude = lat;
                         globaldefinitions.longitude = lon;
                         globaldefinitions.altitude = alt;
-                        if (tzone >= (float)-12)
+                        if (tzone >= -12f)
                         {
                             globaldefinitions.IZzoneProv = tzone;
                         }
@@ -384,11 +374,11 @@ namespace telrolin
                             short month = 0;
                             do
                             {
-                                if (Impdata.fd[0, (int)month] <= 0f)
+                                if (Impdata.fd[0, month] <= 0f)
                                 {
                                     globaldefinitions.imp_gh = false;
                                 }
-                                month = (short)unchecked(month + 1);
+                                month += 1;
                             }
                             while (month <= 11);
                             if (globaldefinitions.imp_gh)
@@ -397,8 +387,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.ghi[(int)month] = Impdata.fd[0, (int)month];
-                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[(int)month];
+                                    globaldefinitions.ghi[month] = Impdata.fd[0, month];
+                                    globaldefinitions.ghi[12] += globaldefinitions.ghi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -415,8 +405,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.tti[(int)month] = Impdata.fd[1, (int)month];
-                                    globaldefinitions.tti[12] += globaldefinitions.tti[(int)month];
+                                    globaldefinitions.tti[month] = Impdata.fd[1, month];
+                                    globaldefinitions.tti[12] += globaldefinitions.tti[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -426,11 +416,11 @@ namespace telrolin
                             month = 0;
                             do
                             {
-                                if (Impdata.fd[2, (int)month] <= 0f)
+                                if (Impdata.fd[2, month] <= 0f)
                                 {
                                     globaldefinitions.imp_ff = false;
                                 }
-                                month = (short)unchecked(month + 1);
+                                month += 1;
                             }
                             while (month <= 11);
                             if (globaldefinitions.imp_ff)
@@ -439,8 +429,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.ffi[(int)month] = Impdata.fd[2, (int)month];
-                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[(int)month];
+                                    globaldefinitions.ffi[month] = Impdata.fd[2, month];
+                                    globaldefinitions.ffi[12] += globaldefinitions.ffi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -457,8 +447,8 @@ namespace telrolin
                                 month = 0;
                                 do
                                 {
-                                    globaldefinitions.tdi[(int)month] = Impdata.fd[3, (int)month];
-                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[(int)month];
+                                    globaldefinitions.tdi[month] = Impdata.fd[3, month];
+                                    globaldefinitions.tdi[12] += globaldefinitions.tdi[month];
                                     month += 1;
                                 }
                                 while (month <= 11);
@@ -475,14 +465,11 @@ namespace telrolin
                         try
                         {
                             Chain_algorithms.Calculate();
-                            f525602_4s.fd[0, 525601] = 0f;
+                            minutes.fd[0, 525601] = 0f;
                         }
                         catch (Exception ex)
                         {
-                            ProjectData.SetProjectError(ex);
-                            Exception calcError = ex;
-                            f525602_4s.fd[0, 525601] = Conversions.ToSingle(Conversion.Fix(calcError.Message));
-                            ProjectData.ClearProjectError();
+                            minutes.fd[0, 525601] = Conversions.ToSingle(Conversion.Fix(ex.Message));
                         }
                         // Minute irradiance generation runs after the hourly calculation and
                         // reports its own failure as code 4, overwriting any earlier code.
@@ -490,11 +477,9 @@ namespace telrolin
                         {
                             mngen.ktmin_gen2();
                         }
-                        catch (Exception ex3)
+                        catch (Exception)
                         {
-                            ProjectData.SetProjectError(ex3);
-                            f525602_4s.fd[0, 525601] = 4f;
-                            ProjectData.ClearProjectError();
+                            minutes.fd[0, 525601] = 4f;
                         }
                         long index = -1L;
                         short monthIndex = 0;
@@ -508,7 +493,7 @@ namespace telrolin
                             {
                                 checked
                                 {
-                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, (int)globaldefinitions.sy[monthIndex + 1]]);
+                                    globaldefinitions.dofy = (short)(globaldefinitions.dofm + globaldefinitions.tnr[monthIndex + 1, globaldefinitions.sy[monthIndex + 1]]);
                                     globaldefinitions.hi = 0;
                                     do
                                     {
@@ -523,9 +508,9 @@ namespace telrolin
                                         // next day.
                                         if (globaldefinitions.hi < 23)
                                         {
-                                            taNext = globaldefinitions.ta[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
-                                            ffNext = globaldefinitions.ff[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
-                                            tdNext = globaldefinitions.tatp[(int)globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                            taNext = globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                            ffNext = globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi + 1];
+                                            tdNext = globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi + 1];
                                         }
                                         else if (globaldefinitions.dofy < 365)
                                         {
@@ -535,15 +520,15 @@ namespace telrolin
                                         }
                                         else
                                         {
-                                            taNext = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                            ffNext = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                            tdNext = globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            taNext = globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi];
+                                            ffNext = globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi];
+                                            tdNext = globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi];
                                         }
                                         if (globaldefinitions.hi > 0)
                                         {
-                                            taPrev = globaldefinitions.ta[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
-                                            ffPrev = globaldefinitions.ff[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
-                                            tdPrev = globaldefinitions.tatp[(int)globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                            taPrev = globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                            ffPrev = globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi - 1];
+                                            tdPrev = globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi - 1];
                                         }
                                         else if (globaldefinitions.dofy > 0)
                                         {
@@ -553,15 +538,15 @@ namespace telrolin
                                         }
                                         else
                                         {
-                                            taPrev = globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                            ffPrev = globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
-                                            tdPrev = globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi];
+                                            taPrev = globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi];
+                                            ffPrev = globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi];
+                                            tdPrev = globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi];
                                         }
                                         short minute = 0;
                                         do
                                         {
                                             index += 1L;
-                                            f525602_4s.fd[0, (int)index] = globaldefinitions.ghmi[(int)globaldefinitions.dofy, globaldefinitions.hi * 60 + (int)minute];
+                                            minutes.fd[0, (int)index] = globaldefinitions.ghmi[globaldefinitions.dofy, globaldefinitions.hi * 60 + minute];
                                             float taMinute;
                                             float ffMinute;
                                             float tdMinute;
@@ -573,79 +558,76 @@ namespace telrolin
                                             // minus previous).
                                             if (minute >= 30)
                                             {
-                                                taMinute = (float)((double)(minute - 30) / 60.0 * (double)(taNext - globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
-                                                ffMinute = (float)((double)(minute - 30) / 60.0 * (double)(ffNext - globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
-                                                tdMinute = (float)((double)(minute - 30) / 60.0 * (double)(tdNext - globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]) + (double)globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                taMinute = (float)((minute - 30) / 60.0 * (taNext - globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi]) + globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi]);
+                                                ffMinute = (float)((minute - 30) / 60.0 * (ffNext - globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi]) + globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi]);
+                                                tdMinute = (float)((minute - 30) / 60.0 * (tdNext - globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi]) + globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi]);
                                             }
                                             else
                                             {
-                                                taMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - taPrev) + (double)globaldefinitions.ta[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
-                                                ffMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - ffPrev) + (double)globaldefinitions.ff[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
-                                                tdMinute = (float)((double)(minute - 30) / 60.0 * (double)(globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi] - tdPrev) + (double)globaldefinitions.tatp[(int)globaldefinitions.dofy, (int)globaldefinitions.hi]);
+                                                taMinute = (float)((minute - 30) / 60.0 * (globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi] - taPrev) + globaldefinitions.ta[globaldefinitions.dofy, globaldefinitions.hi]);
+                                                ffMinute = (float)((minute - 30) / 60.0 * (globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi] - ffPrev) + globaldefinitions.ff[globaldefinitions.dofy, globaldefinitions.hi]);
+                                                tdMinute = (float)((minute - 30) / 60.0 * (globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi] - tdPrev) + globaldefinitions.tatp[globaldefinitions.dofy, globaldefinitions.hi]);
                                             }
                                             // Humidity is recomputed from the interpolated tatp
                                             // row and temperature rather than interpolated itself.
                                             float rhMinute = math.rhcalc(tdMinute, taMinute);
-                                            f525602_4s.fd[1, (int)index] = taMinute;
-                                            f525602_4s.fd[2, (int)index] = ffMinute;
-                                            f525602_4s.fd[3, (int)index] = rhMinute;
-                                            minute = (short)unchecked(minute + 1);
+                                            minutes.fd[1, (int)index] = taMinute;
+                                            minutes.fd[2, (int)index] = ffMinute;
+                                            minutes.fd[3, (int)index] = rhMinute;
+                                            minute += 1;
                                         }
                                         while (minute <= 59);
-                                        globaldefinitions.hi = (short)unchecked(globaldefinitions.hi + 1);
+                                        globaldefinitions.hi += 1;
                                     }
                                     while (globaldefinitions.hi <= 23);
-                                    globaldefinitions.dofm = (short)unchecked(globaldefinitions.dofm + 1);
+                                    globaldefinitions.dofm += 1;
                                 }
                             }
-                            monthIndex = (short)unchecked(monthIndex + 1);
+                            monthIndex += 1;
                         }
                         while (monthIndex <= 11);
                         if (globaldefinitions.STyp == 3)
                         {
-                            f525602_4s.fd[0, 525600] = beginnPT;
-                            f525602_4s.fd[1, 525600] = endPT;
-                            f525602_4s.fd[2, 525600] = beginnPG;
-                            f525602_4s.fd[3, 525600] = endPG;
+                            minutes.fd[0, 525600] = beginnPT;
+                            minutes.fd[1, 525600] = endPT;
+                            minutes.fd[2, 525600] = beginnPG;
+                            minutes.fd[3, 525600] = endPG;
                         }
                         else if (globaldefinitions.STyp == 5)
                         {
                             if (globaldefinitions.Period_Adaption == 0)
                             {
-                                f525602_4s.fd[0, 525600] = 1961f;
-                                f525602_4s.fd[1, 525600] = 1990f;
-                                f525602_4s.fd[2, 525600] = 1961f;
-                                f525602_4s.fd[3, 525600] = 1990f;
+                                minutes.fd[0, 525600] = 1961f;
+                                minutes.fd[1, 525600] = 1990f;
+                                minutes.fd[2, 525600] = 1961f;
+                                minutes.fd[3, 525600] = 1990f;
                             }
                             else
                             {
-                                f525602_4s.fd[0, 525600] = 1996f;
-                                f525602_4s.fd[1, 525600] = 2005f;
-                                f525602_4s.fd[2, 525600] = 1980f;
-                                f525602_4s.fd[3, 525600] = 2000f;
+                                minutes.fd[0, 525600] = 1996f;
+                                minutes.fd[1, 525600] = 2005f;
+                                minutes.fd[2, 525600] = 1980f;
+                                minutes.fd[3, 525600] = 2000f;
                             }
                         }
                         else
                         {
-                            f525602_4s.fd[0, 525600] = (float)beginnP;
-                            f525602_4s.fd[1, 525600] = (float)endP;
-                            f525602_4s.fd[2, 525600] = (float)beginnP;
-                            f525602_4s.fd[3, 525600] = (float)endP;
+                            minutes.fd[0, 525600] = beginnP;
+                            minutes.fd[1, 525600] = endP;
+                            minutes.fd[2, 525600] = beginnP;
+                            minutes.fd[3, 525600] = endP;
                         }
-                        f525602_4s.fd[1, 525601] = globaldefinitions.ghi[12];
-                        f525602_4s.fd[2, 525601] = globaldefinitions.tti[12];
-                        f525602_4s.fd[3, 525601] = globaldefinitions.ffi[12];
-                        result = f525602_4s;
+                        minutes.fd[1, 525601] = globaldefinitions.ghi[12];
+                        minutes.fd[2, 525601] = globaldefinitions.tti[12];
+                        minutes.fd[3, 525601] = globaldefinitions.ffi[12];
                     }
                 }
             }
-            catch (Exception ex4)
+            catch (Exception)
             {
-                ProjectData.SetProjectError(ex4);
-                result = f525602_4s;
-                ProjectData.ClearProjectError();
+                // The buffer goes back as far as it was filled.
             }
-            return result;
+            return minutes;
         }
         /// <summary>
         /// Loads the stored metadata for the station whose wmonr equals SIndex, limited to database
@@ -656,14 +638,14 @@ namespace telrolin
         {
             // SIndex is numeric and converted from a long, so the value is concatenated into the
             // query as a number.
-            string text = "SELECT * FROM mn60_stations WHERE [wmonr] = " + Conversions.ToString(globaldefinitions.SIndex) + " and ([STypdb] = 3 or [STypdb] = 10)";
-            string text2 = globaldefinitions.datadir + "stn2005v.mdb";
-            string connectionString = "Provider=Microsoft.Jet.OleDb.4.0;Data Source=" + text2;
+            string query = "SELECT * FROM mn60_stations WHERE [wmonr] = " + Conversions.ToString(globaldefinitions.SIndex) + " and ([STypdb] = 3 or [STypdb] = 10)";
+            string databaseFile = globaldefinitions.datadir + "stn2005v.mdb";
+            string connectionString = "Provider=Microsoft.Jet.OleDb.4.0;Data Source=" + databaseFile;
             OleDbConnection oleDbConnection = new OleDbConnection(connectionString);
             try
             {
                 oleDbConnection.Open();
-                OleDbCommand oleDbCommand = new OleDbCommand(text, oleDbConnection);
+                OleDbCommand oleDbCommand = new OleDbCommand(query, oleDbConnection);
                 OleDbDataReader oleDbDataReader = oleDbCommand.ExecuteReader();
                 while (oleDbDataReader.Read())
                 {
@@ -713,13 +695,11 @@ namespace telrolin
             }
             catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex);
                 // Closing also ends the reader, so the database file is not left open.
                 oleDbConnection.Close();
-                string message = ex.Message;
                 // Rethrows with only the message text, so the original exception type and stack
                 // are lost to the caller.
-                throw new Exception(message);
+                throw new Exception(ex.Message);
             }
         }
 
