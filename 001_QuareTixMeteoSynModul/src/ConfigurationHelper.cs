@@ -30,8 +30,8 @@ namespace QuareTix.MeteoSynModul
 
         public static IniFileHelper GetIniFileHelper()
         {
-            string PfadVesConfig = GetVesConfigPath();
-            return new IniFileHelper(PfadVesConfig);
+            string vesConfigPath = GetVesConfigPath();
+            return new IniFileHelper(vesConfigPath);
         }
 
         /// <summary>

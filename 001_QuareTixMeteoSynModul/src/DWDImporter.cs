@@ -24,9 +24,9 @@ namespace QuareTix.MeteoSynModul
     {
       DwdConverter dc = new DwdConverter();
 
-      List<LocationWithMonthlyValues> ar = dc.ConvertFile(file);
+      List<LocationWithMonthlyValues> stations = dc.ConvertFile(file);
       String wbvFilename = "";
-      foreach (LocationWithMonthlyValues loc in ar)
+      foreach (LocationWithMonthlyValues loc in stations)
       {
         IMeteoSynRepository rep = new MeteoSynRepository();
         MeteonormHours data = rep.GetHourlyClimateDataForMeasuredData(loc);
@@ -36,9 +36,9 @@ namespace QuareTix.MeteoSynModul
 
         WbvHeaderReader wbv = new WbvHeaderReader();
         WbvHeader wbvHeader = wbv.GetHeader(wbvFilename);
-        Location l = WbvLocationMapper.WbvToLocation(wbvHeader);
-        l.FileName = wbvFilename;
-        SaveLocationsToDatabase(new List<Location>() { l });
+        Location location = WbvLocationMapper.WbvToLocation(wbvHeader);
+        location.FileName = wbvFilename;
+        SaveLocationsToDatabase(new List<Location>() { location });
 
       }
       return wbvFilename;

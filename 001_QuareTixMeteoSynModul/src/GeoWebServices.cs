@@ -30,8 +30,7 @@ namespace QuareTix.MeteoSynModul
 		public CountryBoundingBox[] GetBoxesForAllCountries()
         {
             // An empty country filter asks the service for the boxes of every country.
-            var iso = "";
-			return GetBoundings(iso);
+			return GetBoundings("");
         }
 
         private CountryBoundingBox[] GetBoundings(string iso2)

@@ -41,7 +41,7 @@ namespace QuareTix.MeteoSynModul
         {
             InitializeComponent();
             MessageBus<Script>.Instance.MessageReceiver +=
-                ExeCuteScript;
+                ExecuteScript;
             GuiConfigurator.Instance.ConfigureControls(this);
             mapBrowser.ObjectForScripting = this;
             DomainEvents.Register<Notice>((s) => MessageNotifier(s.Message));
@@ -76,7 +76,7 @@ namespace QuareTix.MeteoSynModul
             cbCountries.ValueMember = "wmo3";
             cbCountries.DisplayMember = _presenter.GetDisplayMember();
         }
-        private void ExeCuteScript(object sender, MessageBusEventArgs<Script> e)
+        private void ExecuteScript(object sender, MessageBusEventArgs<Script> e)
         {
             try
             {

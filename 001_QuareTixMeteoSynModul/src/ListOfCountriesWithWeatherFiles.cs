@@ -35,7 +35,7 @@ namespace QuareTix.MeteoSynModul
                 .Add(Projections.Property("Country"));
 
             // The second argument asks for distinct values, so each country code comes back once.
-            ICollection<string> isoCoderen = locationRepository.ReportAll<string>(proj, true);
+            ICollection<string> isoCodes = locationRepository.ReportAll<string>(proj, true);
 
             ICollection<Country> countrys = countryRepository.FindAll(Order.Asc(Resources.CurrentLanguageISO3Code));
 
@@ -43,7 +43,7 @@ namespace QuareTix.MeteoSynModul
 
             foreach (Country country in countrys)
             {
-                if (isoCoderen.Contains(country.wmo3))
+                if (isoCodes.Contains(country.wmo3))
                     {
                         result.Add(country);
                     }

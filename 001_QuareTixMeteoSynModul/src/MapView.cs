@@ -27,7 +27,7 @@ namespace QuareTix.MeteoSynModul
         public MapView()
         {
             InitializeComponent();
-            MessageBus<Script>.Instance.MessageReceiver += ExeCuteScript;
+            MessageBus<Script>.Instance.MessageReceiver += ExecuteScript;
             GuiConfigurator.Instance.ConfigureControls(this);
             // Public methods of this panel become callable from the page's script.
             mapBrowser.ObjectForScripting = this;
@@ -151,7 +151,7 @@ namespace QuareTix.MeteoSynModul
         /// BeginInvoke. A message is dropped, not queued, when no document is loaded or the panel
         /// is hidden.
         /// </summary>
-        private void ExeCuteScript(object sender, MessageBusEventArgs<Script> e)
+        private void ExecuteScript(object sender, MessageBusEventArgs<Script> e)
         {
             if (InvokeRequired)
             {
@@ -284,7 +284,7 @@ namespace QuareTix.MeteoSynModul
         }
 
         /// <summary>
-        /// Only the browser is hidden. ExeCuteScript still checks the panel's own visibility, not
+        /// Only the browser is hidden. ExecuteScript still checks the panel's own visibility, not
         /// the browser's.
         /// </summary>
         public void SetOffLine()
@@ -364,10 +364,10 @@ namespace QuareTix.MeteoSynModul
             // Script messages are not run on this map while the interpolation view is shown. The
             // handler is re-attached afterwards, and only then are the cities reloaded and the
             // country and location selected again, so those updates reach the map.
-            MessageBus<Script>.Instance.MessageReceiver -= ExeCuteScript;
+            MessageBus<Script>.Instance.MessageReceiver -= ExecuteScript;
             CreateView view = MeteoIoC.Resolve<CreateView>();
             view.ShowInterpolation(this);
-            MessageBus<Script>.Instance.MessageReceiver += ExeCuteScript;
+            MessageBus<Script>.Instance.MessageReceiver += ExecuteScript;
             _presenter.RefreshCitiesModel();
             _presenter.SetSelectedCountryInView();
             _presenter.SetSelectedLocationInView();

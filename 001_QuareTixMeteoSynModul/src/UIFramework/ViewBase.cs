@@ -85,7 +85,7 @@ namespace QuareTix.MeteoSynModul.UIFramework
             MethodInfo mi = Model.GetType().GetMethod(name);
             if (mi != null)
             {
-               Object retVal = mi.Invoke(Model, null);
+               mi.Invoke(Model, null);
             }
         }
 
@@ -180,7 +180,6 @@ namespace QuareTix.MeteoSynModul.UIFramework
                 {
                     
                     var p = item.GetValue(Model, null) as string[];
-                    string n = item.Name;
                     Control[] ctrl = Controls.Find(item.Name, true);
                     if (ctrl[0].GetType() == typeof(ComboBox))
                     {
