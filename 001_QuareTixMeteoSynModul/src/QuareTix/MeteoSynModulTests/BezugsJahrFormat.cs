@@ -77,7 +77,6 @@ namespace QuareTix.MeteoSynModulTests
                 {
                     // The twelve monthly values follow one per line from offset 17 and must use
                     // "." as the decimal separator.
-                    var str = _content[_start + GStart + m + i * Next];
                     dataset.G[m] = Convert.ToDouble(_content[_start + GStart + m + i * Next], CultureInfo.InvariantCulture);
                 }
 
