@@ -153,6 +153,7 @@ namespace QuareTix.MeteoSynModul
         public void ViewIsEntered()
         {
             _view.SetCountries(CountryModel.CountriesWithWeatherFiles);
+            _view.SetSelectedCountry(CountryModel.SelectedCountryHolder);
         }
 
         public void AllowInterpolation(bool withInterpolation)

@@ -93,6 +93,16 @@ namespace Tests.Screens
             Assert.Equal(new[] { "Berlin", "Hamburg" }, Find<ListBox>(ViewOf<MapView>(presenter), "LocationList").Items.Cast<ILocation>().Select(c => c.Name));
             Assert.Equal(new[] { "removeMarker", "addSpecialMarker", "addSpecialMarker", "centerMap", "addMarker" }, _scripts.Take(5).Select(s => s.Command));
             Assert.Equal(52.52, (double)_scripts[3].Args[0], 2);
+
+            Location wien = ModuleSetup.Berlin();
+            wien.Name = "Wien";
+            wien.Country = "AUT";
+            MeteoIoC.Resolve<IWbvCreator>().CreateWbv(wien);
+            MeteoIoC.Resolve<WbvLocationModel>().ReCreateDatabase(ModuleSetup.WbvFolder).ToList();
+            DomainEvents.Raise(new LocationIsSelected { Location = ModuleSetup.Berlin() });
+            presenter.ViewIsEntered();
+
+            Assert.Equal("DEU", Find<ComboBox>(ViewOf<MapView>(presenter), "cbCountries").SelectedValue);
         }
 
         [Fact]
